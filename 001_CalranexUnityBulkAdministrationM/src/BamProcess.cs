@@ -121,16 +121,16 @@ namespace Calranex.Unity.BulkAdministrationManager.Process
         }
         switch (options.Action)
         {
-          case actionType.createUsers:
+          case actionType.Create:
             Create();
             break;
-          case actionType.updateUsers:
+          case actionType.Update:
             Update();
             break;
-          case actionType.deleteUsers:
+          case actionType.Delete:
             Delete();
             break;
-          case actionType.exportUsers:
+          case actionType.Export:
             Export();
             break;
         }
@@ -269,15 +269,15 @@ namespace Calranex.Unity.BulkAdministrationManager.Process
 
         switch(options.DBObject)
         {
-          case objectType.users:
+          case objectType.Users:
             iCount = DataLayer.UserEntity.GetUsersCached(options.SqlQuery);
             headers= UserEntity.GetColumnHeaders();        
             break;
-          case objectType.subscribers:
+          case objectType.Subscribers:
             iCount = DataLayer.SubscriberEntity.GetSubscribersCached(options.SqlQuery);
             headers= SubscriberEntity.GetColumnHeaders();        
             break;
-          case objectType.systemcontacts:
+          case objectType.SystemContacts:
             iCount = DataLayer.SystemContactEntity.GetSystemContactsCached(options.SqlQuery);
             headers= SystemContactEntity.GetColumnHeaders();        
             break;
@@ -318,13 +318,13 @@ namespace Calranex.Unity.BulkAdministrationManager.Process
 
           switch(options.DBObject)
           {
-            case objectType.users:
+            case objectType.Users:
               oBamObject = UserEntity.GetNextCached();
               break;
-            case objectType.subscribers:
+            case objectType.Subscribers:
               oBamObject = SubscriberEntity.GetNextCached();
               break;
-            case objectType.systemcontacts:
+            case objectType.SystemContacts:
               oBamObject = SystemContactEntity.GetNextCached();
               break;
           }
@@ -426,13 +426,13 @@ namespace Calranex.Unity.BulkAdministrationManager.Process
 
               switch (this.options.DBObject)
               {
-                case objectType.users:
+                case objectType.Users:
                   oBamObject = new UserEntity(newRowNode);
                   break;
-                case objectType.subscribers:
+                case objectType.Subscribers:
                   oBamObject = new SubscriberEntity(newRowNode);
                   break;
-                case objectType.systemcontacts:
+                case objectType.SystemContacts:
                   oBamObject = new SystemContactEntity(newRowNode);
                   break;
               }
@@ -603,13 +603,13 @@ namespace Calranex.Unity.BulkAdministrationManager.Process
 
               switch (options.DBObject)
               {
-                case objectType.users:
+                case objectType.Users:
                   oBamObject = new UserEntity(newRowNode);
                   break;
-                case objectType.subscribers:
+                case objectType.Subscribers:
                   oBamObject = new SubscriberEntity(newRowNode);
                   break;
-                case objectType.systemcontacts:
+                case objectType.SystemContacts:
                   oBamObject = new SystemContactEntity(newRowNode);
                   break;
               }
@@ -804,13 +804,13 @@ namespace Calranex.Unity.BulkAdministrationManager.Process
 
               switch (options.DBObject)
               {
-                case objectType.users:
+                case objectType.Users:
                   oBamObject = new UserEntity(newRowNode, true);
                   break;
-                case objectType.subscribers:
+                case objectType.Subscribers:
                   oBamObject = new SubscriberEntity(newRowNode, true);
                   break;
-                case objectType.systemcontacts:
+                case objectType.SystemContacts:
                   oBamObject = new SystemContactEntity(newRowNode, true);
                   break;
               }
@@ -962,13 +962,13 @@ namespace Calranex.Unity.BulkAdministrationManager.Process
         {
           switch(options.Action)
           {
-            case actionType.createUsers:
+            case actionType.Create:
               requirementAction = column.Create;
               break;
-            case actionType.updateUsers:
+            case actionType.Update:
               requirementAction = column.Update;
               break;
-            case actionType.deleteUsers:
+            case actionType.Delete:
               requirementAction = column.Delete;
               break;
           }

@@ -25,6 +25,10 @@ namespace Calranex.Unity.BulkAdministrationManager.Process
 		private int m_CurrentFailed;
 		private int m_CurrentState;
 
+		/// <summary>Worker states, as the wizard sets them (Wizard.WizardState); 0 on the command line.</summary>
+		public const int STATE_PAUSED = (int)TSWizards.WizardState.cancelling;
+		public const int STATE_STOP = (int)TSWizards.WizardState.aborting;
+
 		public BamOutput(OutputMethod method, 
 			SetMaxOperations maxOpMethod,
 			SetCurrentOperation currentOperation,

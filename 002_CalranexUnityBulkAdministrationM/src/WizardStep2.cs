@@ -526,7 +526,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			
 			if (radioButtonOperation_Update.Checked) 
 			{
-				action = actionType.Modify;
+				action = actionType.Update;
 			}
 
 			if (radioButtonOperation_Delete.Checked) 
@@ -548,22 +548,22 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 		public objectType GetObject()
 		{
 			// Same pattern as GetOperation, with User as the fallback; the SystemContacts button
-			// maps to objectType.Contact.
-			objectType dbObject = objectType.User;
+			// maps to objectType.SystemContacts.
+			objectType dbObject = objectType.Users;
 
             if (radioButtonObject_Users.Checked)
             {
-                dbObject = objectType.User;
+                dbObject = objectType.Users;
             }
 			
 			if (radioButtonObject_Subscribers.Checked) 
 			{
-				dbObject = objectType.Subscriber;
+				dbObject = objectType.Subscribers;
 			}
 			
 			if (radioButtonObject_SystemContacts.Checked) 
 			{
-				dbObject = objectType.Contact;
+				dbObject = objectType.SystemContacts;
 			}
 
 			return dbObject;

@@ -53,7 +53,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 		/// Starts as unknown, so the first ShowStep always differs from it and clears both boxes.
 		/// After that it holds the action seen on the last show.
 		/// </summary>
-		private actionType previousAction = actionType.unknown;
+		private actionType previousAction = actionType.NoAction;
 		/// <summary>
 		/// Set only by validateInputFile, so it stays null for exports and for an empty input name.
 		/// </summary>
@@ -408,7 +408,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			// for.
 			switch (bamOptions.Action)
 			{
-				case actionType.create:
+				case actionType.Create:
 				{
 					this.labelQuestion1.Text = "Select the CSV file with the data you want to use?";
 					this.labelQuestion2.Visible = true;
@@ -417,7 +417,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 					this.buttonBrowseFailedObjectsFile.Visible = true;
 					break;
 				}
-				case actionType.update:
+				case actionType.Update:
 				{
 					this.labelQuestion1.Text = "Select the CSV file with the data you want to use?";
 					this.labelQuestion2.Visible = true;
@@ -426,7 +426,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 					this.buttonBrowseFailedObjectsFile.Visible = true;
 					break;
 				}
-				case actionType.delete:
+				case actionType.Delete:
 				{
 					this.labelQuestion1.Text = "Select the CSV file with the data you want to use?";
 					this.labelQuestion2.Visible = true;
@@ -435,7 +435,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 					this.buttonBrowseFailedObjectsFile.Visible = true;
 					break;
 				}
-				case actionType.export:
+				case actionType.Export:
 				{
 					this.labelStatus.Text = "";
 					this.labelQuestion1.Text = "Select the CSV file that you want to export your objects to?";
@@ -466,7 +466,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 
 			try
 			{
-				if (bamOptions.Action != actionType.export)
+				if (bamOptions.Action != actionType.Export)
 				{
 					bamOptions.InputFile = textBoxCSVFile.Text;
 					bamOptions.FailedFile = textBoxFailedObjectsFile.Text;
@@ -505,7 +505,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			System.Windows.Forms.Cursor current = System.Windows.Forms.Cursor.Current;
 			Cursor.Current = Cursors.WaitCursor;
 
-			if (bamOptions.Action == actionType.export)
+			if (bamOptions.Action == actionType.Export)
 			{
 				// CheckForErrors returns true when it finds a problem, which is the opposite sense
 				// to the validate methods.
@@ -558,7 +558,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			
 			// This text is set whether or not validation passed, so after a failure the same
 			// prompt stays visible beside the error boxes.
-			if (bamOptions.Action != actionType.export)
+			if (bamOptions.Action != actionType.Export)
 			{
 				this.labelStatus.Text = "Click Next to begin the operation.";
 			}
@@ -584,7 +584,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			string strMethodName = "Calranex.Unity.BulkAdministrationManager.Wizard.WizardStep3.SetNextStep()";
 			Trace.WriteLineIf(generalTraceSwitch.TraceVerbose,"Entering: " + strMethodName);
 
-			if (bamOptions.Action != actionType.export)
+			if (bamOptions.Action != actionType.Export)
 			{
 				if (textBoxCSVFile.Text.Length > 0 && textBoxFailedObjectsFile.Text.Length > 0)
 				{
@@ -616,7 +616,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 
 			// An export target may be a new file, so the dialog accepts names that do not exist
 			// yet. For the other actions it requires an existing file.
-			if (bamOptions.Action == actionType.export)
+			if (bamOptions.Action == actionType.Export)
 			{
 				openFileDialog.CheckFileExists = false;
 			}

@@ -600,7 +600,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 
 			switch(bamOptions.DBObject)
 			{
-				case objectType.USER:
+				case objectType.Users:
 					radioButtonCriteria_All.Text = "All users";
 					radioButtonCriteria_All.Checked = true;
 					radioButtonCriteria_Extension.Text = "Users within extension range:";
@@ -616,7 +616,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 					radioButtonCriteria_Query.Text = "Users using this SQL query:";
 					radioButtonCriteria_Query.Enabled = false;
 					break;
-				case objectType.SUBSCRIBER:
+				case objectType.Subscribers:
 					radioButtonCriteria_All.Text = "All Subscribers (Users with Voice Mail)";
 					radioButtonCriteria_Extension.Text = "Subscribers within extension range:";
 					radioButtonCriteria_Extension.Enabled = true;
@@ -634,7 +634,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 					radioButtonCriteria_Query.Text = "Subscribers using this SQL query:";
 					radioButtonCriteria_Query.Enabled = false;
 					break;
-				case objectType.CONTACT:
+				case objectType.SystemContacts:
 					radioButtonCriteria_All.Text = "All system contacts";
 					radioButtonCriteria_All.Checked = true;
 					radioButtonCriteria_Extension.Text = "System contacts within extension range:";
@@ -749,13 +749,13 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			{
 				switch(bamOptions.DBObject)
 				{
-					case objectType.USER:
+					case objectType.Users:
 						textBoxQuery.Text = "SELECT DisplayName, Alias, ObjectId FROM vw_UserNonSubscriber";
 						break;
-					case objectType.SUBSCRIBER:
+					case objectType.Subscribers:
 						textBoxQuery.Text = "SELECT DisplayName, Alias, ObjectId FROM vw_Subscriber";
 						break;
-					case objectType.CONTACT:
+					case objectType.SystemContacts:
 						textBoxQuery.Text = "SELECT DisplayName, Alias, ObjectId FROM vw_Contact";
 						break;
 
@@ -816,11 +816,11 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 
 			if(radioButtonCriteria_All.Checked)
 			{
-				bamOptions.TypeOfCriteria = criteriaType.ALL;
+				bamOptions.TypeOfCriteria = criteriaType.All;
 			}
 			else if(radioButtonCriteria_Extension.Checked)
 			{
-				bamOptions.TypeOfCriteria = criteriaType.EXTRANGE;
+				bamOptions.TypeOfCriteria = criteriaType.ExtRange;
 				bamOptions.ExtRangeStart = textBoxStarting.Text;
 				bamOptions.ExtRangeEnd = textBoxEnding.Text;
 			}
@@ -836,13 +836,13 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			}
 			else if(radioButtonCriteria_COS.Checked)
 			{
-				bamOptions.TypeOfCriteria = criteriaType.CLASSOFSERVICE;
+				bamOptions.TypeOfCriteria = criteriaType.COS;
 				bamOptions.COS = comboBoxCOS.SelectedItem.ToString();
 
 			}
 			else if(radioButtonCriteria_Query.Checked)
 			{
-				bamOptions.TypeOfCriteria = criteriaType.QUERY;
+				bamOptions.TypeOfCriteria = criteriaType.SQLQuery;
 				bamOptions.SqlQuery = textBoxQuery.Text;
 			}
 

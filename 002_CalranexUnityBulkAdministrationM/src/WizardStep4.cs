@@ -433,7 +433,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 
 				switch (roBamOptions.Action)
 				{
-					case actionType.import:
+					case actionType.Create:
 					{
 						this.StepTitle = "Creating Objects";
 						this.labelPleaseWait.Text = "Please wait while objects are being created...";
@@ -444,7 +444,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 						break;
 					}
 				
-					case actionType.update:
+					case actionType.Update:
 					{
 						this.StepTitle = "Updating Objects";
 						this.labelPleaseWait.Text = "Please wait while objects are being updated...";
@@ -454,7 +454,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 						break;
 					}
 
-					case actionType.delete:
+					case actionType.Delete:
 					{
 						this.StepTitle = "Deleting Objects";
 						this.labelPleaseWait.Text = "Please wait while objects are being deleted...";
@@ -465,7 +465,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 						break;
 					}
 
-					case actionType.export:
+					case actionType.Export:
 					{
 						this.StepTitle = "Exporting Objects";
 						this.labelPleaseWait.Text = "Please wait while objects are being exported...";

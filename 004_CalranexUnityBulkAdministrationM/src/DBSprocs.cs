@@ -20,6 +20,10 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
     {
         /// <summary> Specifies the type of the owner</summary>
         public enum OwnerTypes { User = 0, Subscriber, Contact };
+        /// <summary> Voice name kinds (csp_AllocateVoiceFile @ReserveTime)</summary>
+        public enum VoiceNameTypes { FULLNAME = 1 };
+        /// <summary> Phone number kinds of a system contact, stored as ints in PhoneType</summary>
+        public enum PhoneNumberTypes { PRIMARY = 0, PRIMARYFAX, ALTERNATE, ALTERNATEFAX, ALTERNATEPAGER, ALTERNATEMOBILE, ALTERNATE2, ALTERNATE3, ALTERNATE4 };
 
         /// <summary>Connection String</summary>
         private static string connectionString = Helper.GetConnectionString();

@@ -26,6 +26,11 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 		/// <returns>The connection string.</returns>
 		public static string GetConnectionString()
 		{
+			string connectionString = System.Configuration.ConfigurationSettings.AppSettings["UnityDirDbConnectionString"];
+			if (connectionString != null && connectionString.Length > 0)
+			{
+				return connectionString;
+			}
 			return @"Server=(local)\CISCOUNITY;Database=UnityDirDb;Integrated Security=True";
 		}
 		
@@ -216,14 +221,14 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 			//Figure out what object type this operation should be performed on
 			switch (options.DBObject)
 			{
-				case OptionsLibrary.objectType.AllNonSubscribers:
+				case OptionsLibrary.objectType.Users:
 					view = "vw_UserNonSubscriber";
 					break;
-				case OptionsLibrary.objectType.AllSubscribers:
+				case OptionsLibrary.objectType.Subscribers:
 					view = "vw_Subscriber";
 					dtmfAccIdParent = "Parent_SubscriberObjectId";
 					break;
-				case OptionsLibrary.objectType.AllContacts:
+				case OptionsLibrary.objectType.SystemContacts:
 					view = "vw_Contact";
 					dtmfAccIdParent = "Parent_ContactObjectId";
 					break;
@@ -240,21 +245,21 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 					query = "SELECT DISTINCT " + view + ".DisplayName, " + view + ".Alias, " + view + ".ObjectId FROM " + view + " INNER JOIN vw_DtmfAccessId ON " + view + ".ObjectId = vw_DtmfAccessId." + dtmfAccIdParent + 
 						" WHERE " + extRangeWhere;
 					break;
-				case OptionsLibrary.criteriaType.Pdl:
+				case OptionsLibrary.criteriaType.PDL:
 					extRangeWhere = view + ".ObjectId = vw_DistributionListMemberDisplay.MemberUserObjectId AND vw_DistributionListMemberDisplay.DistributionListObjectId = vw_DistributionList.ObjectId AND vw_DistributionList.DisplayName = '" + EscapeSqlLiteral(options.PdlDisplayName) + "'";
 					query = "SELECT " + view + ".DisplayName, " + view + ".Alias, " + view + ".ObjectId AS ObjectId FROM " + view + ", vw_DistributionListMemberDisplay, vw_DistributionList " + 
 						" WHERE " + extRangeWhere + 
 						" ORDER BY " + view + ".DisplayName";
 					break;
-				case OptionsLibrary.criteriaType.Search:
+				case OptionsLibrary.criteriaType.CSV:
 					break;
-				case OptionsLibrary.criteriaType.Cos:
+				case OptionsLibrary.criteriaType.COS:
 					extRangeWhere = "vw_Cos.DisplayName = '" + EscapeSqlLiteral(options.COS) + "' AND " + view + ".CosObjectId = vw_Cos.ObjectId";
 					query = "SELECT " + view + ".DisplayName as DisplayName, Alias, " + view + ".ObjectId as ObjectId FROM " + view + ", vw_COS " + 
 						" WHERE " + extRangeWhere + 
 						" ORDER BY " + view + ".DisplayName";
 					break;
-				case OptionsLibrary.criteriaType.CustomSQLQuery:
+				case OptionsLibrary.criteriaType.SQLQuery:
 					query = options.SqlQuery;
 					break;
 			}

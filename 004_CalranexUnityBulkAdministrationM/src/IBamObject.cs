@@ -3,8 +3,6 @@ using System.Data.SqlClient;
 
 using Microsoft.ApplicationBlocks.Data;
 
-using OptionsLibrary;
-
 using Calranex.Unity.BulkAdministrationManager.UtilityLibrary;
 
 namespace Calranex.Unity.BulkAdministrationManager.DataLayer

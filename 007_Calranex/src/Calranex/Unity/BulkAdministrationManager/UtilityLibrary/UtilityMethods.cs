@@ -57,6 +57,11 @@ namespace Calranex.Unity.BulkAdministrationManager.UtilityLibrary
         public static int NULLVALUE = Int32.MinValue + 1;
         public static int BADCSVVALUE = Int32.MinValue + 2;
         public static string CSVNULL = "%null%";
+        public static string ZERO_GUID_STRING = "00000000-0000-0000-0000-000000000000";
+        /// <summary>Object type of a voice file reserved for a user (csp_AllocateVoiceFile @ReserveTime).</summary>
+        public enum VoiceMailObjectType { User = 1 };
+        /// <summary>Credential kinds stored by csp_CredentialModify.</summary>
+        public enum CredentialType { VoiceMail = 3 };
 
         /// <summary>
         /// Returns the full path of the installed folder read from the registry.
