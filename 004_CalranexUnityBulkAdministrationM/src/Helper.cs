@@ -251,7 +251,22 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 						" WHERE " + extRangeWhere + 
 						" ORDER BY " + view + ".DisplayName";
 					break;
-				case OptionsLibrary.criteriaType.CSV:
+				case OptionsLibrary.criteriaType.CSV:		// The objects whose aliases the file lists; each alias is looked up as a parameter
+					string objectIds = "'" + UtilityMethods.ZERO_GUID_STRING + "'";
+					Microsoft.Xml.XmlCsvReader csvReader = new Microsoft.Xml.XmlCsvReader();
+					csvReader.ColumnsAsAttributes = true;
+					csvReader.FirstRowHasColumnNames = true;
+					csvReader.RootName = "data";
+					csvReader.RowName = "row";
+					csvReader.Href = options.CsvCriteriaFile;
+					System.Xml.XmlDocument csvDocument = new System.Xml.XmlDocument();
+					csvDocument.Load(csvReader);
+					csvReader.Close();
+					foreach (System.Xml.XmlNode row in csvDocument.SelectNodes("data/row"))
+					{
+						objectIds += ", '" + DBQuery.GetObjectId(XmlHelper.GetAttributeValue(row, "alias")).ToString() + "'";
+					}
+					query = "SELECT DisplayName, Alias, ObjectId FROM " + view + " WHERE ObjectId IN (" + objectIds + ") ORDER BY DisplayName";
 					break;
 				case OptionsLibrary.criteriaType.COS:
 					extRangeWhere = "vw_Cos.DisplayName = '" + EscapeSqlLiteral(options.COS) + "' AND " + view + ".CosObjectId = vw_Cos.ObjectId";
@@ -260,7 +275,8 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 						" ORDER BY " + view + ".DisplayName";
 					break;
 				case OptionsLibrary.criteriaType.SQLQuery:
-					query = options.SqlQuery;
+					// On the command line the query comes from the file that /Criteria:SQLQuery;<file> names
+					query = (options.SqlQueryFile != null && options.SqlQueryFile.Length > 0) ? System.IO.File.ReadAllText(options.SqlQueryFile) : options.SqlQuery;
 					break;
 			}
 			options.SqlQuery = query;
