@@ -10,9 +10,11 @@ bash stubs/UnityDirDb/start.sh
 bash bam.sh /? > /dev/null   # prepares the registry that the tests' own process reads too
 export MONO_IOMAP=all MONO_REGISTRY_PATH="${BAM_RUN:-/tmp/bam}/registry"
 results="${BAM_RUN:-/tmp/bam}/test-results.xml"
+packages="$(dotnet nuget locals global-packages -l | sed 's/^[^:]*: *//')"
 set +e
-mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-	tests/BulkAdministrationManager.Tests/bin/Release/net48/BulkAdministrationManager.Tests.dll -parallel none -noshadow -xml "$results" "$@"
+cd "${BAM_RUN:-/tmp/bam}"   # the tests' own diagnostic log goes here
+mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+	"$root/tests/BulkAdministrationManager.Tests/bin/Release/net48/BulkAdministrationManager.Tests.dll" -parallel none -noshadow -xml "$results" "$@"
 status=$?
 python3 - "$results" <<'PY'
 import sys, xml.etree.ElementTree as ET

@@ -130,7 +130,7 @@ namespace Calranex.Unity.BulkAdministrationManager
 				// Create a Current Success Delegate.
 				//
 				SetCurrentSuccessOperation SetCurrentSuccessProgressDelegate = new
-					SetCurrentSuccessOperation(BamConsole.SetCurrentProgress);
+					SetCurrentSuccessOperation(BamConsole.SetCurrentSuccess);
 
 
 				//

@@ -379,7 +379,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 							returnString += transferRings;
 							break;
 						case "TransferExtension":
-							returnString += transferExtension;
+							returnString += UtilityMethods.Quote(UtilityMethods.AvoidNull(transferExtension));
 							break;
 						case "TransferAction":
 							returnString += TransferAction;

@@ -1,32 +1,34 @@
 /*
  * Stand-in for the one WMI query the tool makes (System.Management is not implemented by Mono):
  * new ManagementObject("win32_logicaldisk.deviceid=\"X:\"").Get(), then ["FreeSpace"]. It answers
- * from the real free space of the file system that holds the device's path; a device id that is
- * not a path (a Windows drive letter such as "C:", or ".:") means the current directory.
+ * from the real free space of the file system of the current directory: the device id holds only the
+ * first character of the log's full path ("C:" on Windows, "/:" here), and the log folder defaults
+ * to the current directory.
  */
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 
 namespace System.Management
 {
 	public class ManagementObject
 	{
-		private string path;
 		private long freeSpace;
 
 		public ManagementObject(string path)
 		{
-			this.path = path;
 		}
+
+		// statvfs(3) of Linux x86_64: eight-byte fields, f_frsize second and f_bavail fifth.
+		[DllImport("libc", SetLastError = true)]
+		private static extern int statvfs(string path, ulong[] buffer);
 
 		public void Get()
 		{
-			string device = "";
-			int start = path.IndexOf('"');
-			if (start >= 0)
-				device = path.Substring(start + 1).TrimEnd('"').TrimEnd(':');
-			string folder = Directory.Exists(device) && Path.IsPathRooted(device) ? device : Directory.GetCurrentDirectory();
-			freeSpace = new DriveInfo(Path.GetFullPath(folder)).AvailableFreeSpace;
+			ulong[] buffer = new ulong[16];
+			if (statvfs(Directory.GetCurrentDirectory(), buffer) != 0)
+				throw new IOException("statvfs failed: " + Marshal.GetLastWin32Error());
+			freeSpace = (long)(buffer[4] * buffer[1]);
 		}
 
 		public object this[string propertyName]

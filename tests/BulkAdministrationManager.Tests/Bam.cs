@@ -21,7 +21,7 @@ namespace BulkAdministrationManager.Tests
 
 		public static string Run(params string[] args)
 		{
-			ProcessStartInfo start = new ProcessStartInfo("bash", "\"" + Path.Combine(Root, "bam.sh") + "\" " + string.Join(" ", args));
+			ProcessStartInfo start = new ProcessStartInfo("bash", "\"" + Path.Combine(Root, "bam.sh") + "\" \"" + string.Join("\" \"", args) + "\"");
 			start.UseShellExecute = false;
 			start.RedirectStandardOutput = true;
 			start.RedirectStandardError = true;
