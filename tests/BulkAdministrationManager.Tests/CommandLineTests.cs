@@ -19,6 +19,7 @@ namespace BulkAdministrationManager.Tests
 			Assert.Contains("Required /Input argument not specified.", Bam.Run("/create", "/users"));
 			Assert.Contains("/Criteria argument is not valid.  Criteria = nosuch", Bam.Run("/export", "/users", "/output:out.csv", "/criteria:nosuch"));
 			Assert.Contains("You can only specify one object", Bam.Run("/create", "/users", "/subscribers", "/input:a.csv", "/failed:b.csv"));
+			Assert.Contains("Unrecognized command line argument '/bogus'", Bam.Run("/create", "/bogus"));
 		}
 	}
 }
