@@ -13,7 +13,7 @@ results="${BAM_RUN:-/tmp/bam}/test-results.xml"
 packages="$(dotnet nuget locals global-packages -l | sed 's/^[^:]*: *//')"
 set +e
 cd "${BAM_RUN:-/tmp/bam}"   # the tests' own diagnostic log goes here
-mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
 	"$root/tests/BulkAdministrationManager.Tests/bin/Release/net48/BulkAdministrationManager.Tests.dll" -parallel none -noshadow -xml "$results" "$@"
 status=$?
 python3 - "$results" <<'PY'

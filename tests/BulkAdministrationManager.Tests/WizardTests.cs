@@ -1,7 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
-using Calranex.Unity.BulkAdministrationManager;
 using Calranex.Unity.BulkAdministrationManager.OptionsLibrary;
 using Calranex.Unity.BulkAdministrationManager.Wizard;
 using Xunit;
@@ -11,19 +12,19 @@ namespace BulkAdministrationManager.Tests
 	/// <summary>
 	/// Drives the wizard's own classes in this process (needs a display: tests/run.sh uses xvfb-run).
 	/// </summary>
+	[Collection("InProcess")]
 	public class WizardTests
 	{
 		private static BamWizard Open()
 		{
-			BulkAdministrationManagerMain.StartLogger();   // the steps trace through the switch it registers
 			BamWizard wizard = new BamWizard();
 			wizard.Show();
 			return wizard;
 		}
 
-		private static void Set(Form form, string name, string text)
+		private static void Set(BamWizard wizard, string name, string text)
 		{
-			form.Controls.Find(name, true)[0].Text = text;
+			wizard.CurrentStep.Controls.Find(name, false)[0].Text = text;
 		}
 
 		private static void Next(Form form)
@@ -57,7 +58,7 @@ namespace BulkAdministrationManager.Tests
 				Set(wizard, "textBoxCSVFile", input);
 				Set(wizard, "textBoxFailedObjectsFile", Path.Combine(Bam.WorkDir, "wizard.failed.csv"));
 				Next(wizard);
-				for (DateTime end = DateTime.Now.AddSeconds(60); !(wizard.CurrentStep is WizardStep5) && DateTime.Now < end; )
+				for (DateTime end = DateTime.Now.AddSeconds(60); !(wizard.CurrentStep is WizardStep5) && DateTime.Now < end; Thread.Sleep(20))
 					Application.DoEvents();
 				Assert.IsType<WizardStep5>(wizard.CurrentStep);
 				string results = string.Join("|", ((ListBox) wizard.Controls.Find("listBoxResults", true)[0]).Items.Cast<object>());
