@@ -7,6 +7,7 @@ cd "$root"
 dotnet build BulkAdministrationManager.csproj -c Release -v q -nologo
 dotnet build tests/BulkAdministrationManager.Tests -c Release -v q -nologo
 bash stubs/UnityDirDb/start.sh
+rm -rf "${BAM_RUN:-/tmp/bam}/registry"
 bash bam.sh /? > /dev/null   # prepares the registry that the tests' own process reads too
 export MONO_IOMAP=all MONO_REGISTRY_PATH="${BAM_RUN:-/tmp/bam}/registry"
 results="${BAM_RUN:-/tmp/bam}/test-results.xml"

@@ -1,9 +1,10 @@
 /*
  * Stand-in for the one WMI query the tool makes (System.Management is not implemented by Mono):
  * new ManagementObject("win32_logicaldisk.deviceid=\"X:\"").Get(), then ["FreeSpace"]. It answers
- * from the real free space of the file system of the current directory: the device id holds only the
- * first character of the log's full path ("C:" on Windows, "/:" here), and the log folder defaults
- * to the current directory.
+ * from the real free space of the file system that holds the tool's log folder: the device id holds
+ * only the first character of that folder's full path ("C:" on Windows, always "/:" here), so the
+ * folder is read where the tool reads it, the registry value AvLogMgr "Output Path" (default: the
+ * current directory).
  */
 using System;
 using System.IO;
@@ -26,7 +27,11 @@ namespace System.Management
 		public void Get()
 		{
 			ulong[] buffer = new ulong[16];
-			if (statvfs(Directory.GetCurrentDirectory(), buffer) != 0)
+			string folder = ".";
+			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Calranex Systems\Calranex Unity\AvLogMgr"))
+				if (key != null)
+					folder = (string)key.GetValue("Output Path", ".");
+			if (statvfs(Path.GetFullPath(folder), buffer) != 0)
 				throw new IOException("statvfs failed: " + Marshal.GetLastWin32Error());
 			freeSpace = (long)(buffer[4] * buffer[1]);
 		}
