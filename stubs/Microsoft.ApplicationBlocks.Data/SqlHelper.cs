@@ -93,30 +93,23 @@ namespace Microsoft.ApplicationBlocks.Data
 		}
 
 		/// <summary>
-		/// Asks the server for the procedure's parameters and drops the first, the return value.
+		/// Asks the server for the procedure's parameters and drops the first, the return value;
+		/// the callers keep the result with CacheParameterSet.
 		/// </summary>
 		public static SqlParameter[] GetSpParameterSet(string connectionString, string spName)
 		{
-			string key = connectionString + ":" + spName + ":derived";
-			SqlParameter[] cached = (SqlParameter[])paramCache[key];
-			if (cached == null)
+			using (SqlConnection connection = new SqlConnection(connectionString))
+			using (SqlCommand command = new SqlCommand(spName, connection))
 			{
-				using (SqlConnection connection = new SqlConnection(connectionString))
-				using (SqlCommand command = new SqlCommand(spName, connection))
-				{
-					command.CommandType = CommandType.StoredProcedure;
-					connection.Open();
-					SqlCommandBuilder.DeriveParameters(command);
-					command.Parameters.RemoveAt(0);
-					cached = new SqlParameter[command.Parameters.Count];
-					command.Parameters.CopyTo(cached, 0);
-					command.Parameters.Clear();
-					foreach (SqlParameter p in cached)
-						p.Value = DBNull.Value;
-				}
-				paramCache[key] = cached;
+				command.CommandType = CommandType.StoredProcedure;
+				connection.Open();
+				SqlCommandBuilder.DeriveParameters(command);
+				command.Parameters.RemoveAt(0);
+				SqlParameter[] parameters = new SqlParameter[command.Parameters.Count];
+				command.Parameters.CopyTo(parameters, 0);
+				command.Parameters.Clear();
+				return parameters;
 			}
-			return CloneParameters(cached);
 		}
 	}
 }
