@@ -1,8 +1,7 @@
 // UnityDirDb stand-in: replaces the product's SQL Server directory database "UnityDirDb" so that the Bulk Administration
 // Manager runs on Linux. A small TDS 7.4 server (127.0.0.1:14330; SQL login bam/bam) that hands every SQL batch,
 // sp_executesql and stored-procedure call to PostgreSQL 15 (database unitydirdb, made from schema.sql and seed.sql),
-// with one thread and one autocommit PostgreSQL connection per client connection. It also answers SQL Browser queries
-// (UDP 1434) so that named-instance connection strings like "(local)\CISCOUNITY" find the port. See README.md.
+// with one thread and one autocommit PostgreSQL connection per client connection. See README.md.
 using System.Collections.Concurrent;
 using System.Data;
 using System.Net;
@@ -24,34 +23,12 @@ static class Program
             : int.TryParse(Environment.GetEnvironmentVariable("BAM_TDS_PORT"), out var p) ? p : 14330;
         var listener = new TcpListener(IPAddress.Loopback, port);
         listener.Start();
-        if (Environment.GetEnvironmentVariable("BAM_SSRP") != "0") Browser(port);
         Console.WriteLine($"UnityDirDb stand-in listening on 127.0.0.1:{port}");
         while (true)
         {
             var client = listener.AcceptTcpClient();
             new Thread(() => new Session(client).Run()) { IsBackground = true }.Start();
         }
-    }
-
-    /// <summary>SQL Browser (SSRP): answers "which port has instance X" with this server's port, whatever X is.</summary>
-    static void Browser(int port)
-    {
-        UdpClient udp;
-        try { udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 1434)); }
-        catch (SocketException e) { Console.WriteLine($"SQL Browser not answered (UDP 1434): {e.Message}"); return; }
-        new Thread(() =>
-        {
-            while (true)
-            {
-                IPEndPoint from = null;
-                var q = udp.Receive(ref from);
-                if (q.Length == 0 || q[0] is not (2 or 3 or 4)) continue;
-                string name = q[0] == 4 ? Encoding.ASCII.GetString(q, 1, q.Length - 1).TrimEnd('\0') : "MSSQLSERVER";
-                var s = Encoding.ASCII.GetBytes($"ServerName;{Environment.MachineName};InstanceName;{name.ToUpperInvariant()};" +
-                    $"IsClustered;No;Version;13.0.4001.0;tcp;{port};;");
-                udp.Send([5, (byte)s.Length, (byte)(s.Length >> 8), .. s], from);
-            }
-        }) { IsBackground = true }.Start();
     }
 }
 
@@ -69,17 +46,14 @@ sealed class Session(TcpClient tcp)
     readonly NetworkStream ns = tcp.GetStream();
     readonly TdsWriter o = new();
     NpgsqlConnection pg;
-    NpgsqlTransaction tx;
-    long txId;
     int packetSize = 4096;
 
     public void Run()
     {
         try
         {
-            while (Read() is (byte type, byte status, byte[] data))
+            while (Read() is (byte type, _, byte[] data))
             {
-                if ((status & 0x08) != 0) Reset(); // a pooled connection is being reused
                 var r = new TdsReader(data);
                 bool go = true;
                 switch (type)
@@ -88,7 +62,6 @@ sealed class Session(TcpClient tcp)
                     case 0x10: go = Login(r); break;
                     case 0x01: r.SkipHeaders(); var sql = r.Rest(); Guard(false, () => Query(sql, [], false)); break;
                     case 0x03: Guard(true, () => Rpc(r)); break;
-                    case 0x0E: Guard(false, () => TransactionRequest(r)); break;
                     case 0x06: o.Done(0xFD, 0x20, 0); break; // attention: acknowledge
                     default: o.Message(50000, 16, $"Unsupported TDS message type 0x{type:X2}"); o.Done(0xFD, 2, 0); break;
                 }
@@ -115,12 +88,6 @@ sealed class Session(TcpClient tcp)
             body.Write(b);
             if ((h[1] & 1) != 0) return (type, status, body.ToArray());
         }
-    }
-
-    void Reset()
-    {
-        try { tx?.Rollback(); } catch (Exception) { }
-        tx = null;
     }
 
     static NpgsqlConnection OpenPg()
@@ -186,7 +153,7 @@ sealed class Session(TcpClient tcp)
             if (Program.Trace || e is not (PostgresException or TdsError)) Console.WriteLine($"error: {e}");
             o.Message(e is TdsError t ? t.Number : 50000, 16, text);
             o.Done(proc ? (byte)0xFE : (byte)0xFD, 2, 0);
-            if (pg?.FullState.HasFlag(ConnectionState.Broken) == true) { pg.Dispose(); tx = null; pg = OpenPg(); }
+            if (pg?.FullState.HasFlag(ConnectionState.Broken) == true) { pg.Dispose(); pg = OpenPg(); }
         }
     }
 
@@ -213,7 +180,7 @@ sealed class Session(TcpClient tcp)
         if (Program.Trace) Console.WriteLine($"sql: {sql}");
         NpgsqlDataReader Execute(bool typed)
         {
-            var cmd = new NpgsqlCommand(sql, pg, tx);
+            var cmd = new NpgsqlCommand(sql, pg);
             foreach (var p in ps) cmd.Parameters.Add(Bind(p.Name.TrimStart('@'), p, typed));
             return cmd.ExecuteReader();
         }
@@ -282,7 +249,7 @@ sealed class Session(TcpClient tcp)
         if (Program.Trace) Console.WriteLine($"rpc: {name} {string.Join(", ", ps.Select(p => $"{p.Name}={p.Value}"))}");
         string fn = name.Split('.')[^1].Trim('[', ']', ' ').ToLowerInvariant();
         var args = new List<(string Name, bool Out, string Type)>();
-        using (var c = new NpgsqlCommand("SELECT \"PARAMETER_NAME\", \"PARAMETER_TYPE\", \"PG_TYPE\" FROM sp_procedure_params_100_managed($1)", pg, tx))
+        using (var c = new NpgsqlCommand("SELECT \"PARAMETER_NAME\", \"PARAMETER_TYPE\", \"PG_TYPE\" FROM sp_procedure_params_100_managed($1)", pg))
         {
             c.Parameters.Add(new NpgsqlParameter { Value = fn });
             using var q = c.ExecuteReader();
@@ -290,7 +257,7 @@ sealed class Session(TcpClient tcp)
             while (q.Read() && (found = true)) if (q.GetInt16(1) != 4) args.Add((q.GetString(0)[1..], q.GetInt16(1) == 2, q.GetString(2)));
             if (!found) throw new TdsError(2812, $"Could not find stored procedure '{name}'.");
         }
-        using var cmd = new NpgsqlCommand { Connection = pg, Transaction = tx };
+        using var cmd = new NpgsqlCommand { Connection = pg };
         var call = new StringBuilder($"SELECT * FROM \"{fn}\"(");
         foreach (var p in ps.Where(p => (p.Status & 2) == 0))
         {
@@ -317,25 +284,5 @@ sealed class Session(TcpClient tcp)
             o.ReturnValue(ordinal++, p.Name, p.Type.Writable ? p.Type : Ty.Of(v?.GetType() ?? typeof(int), 0), v);
         }
         o.Done(0xFE, 0, 0);
-    }
-
-    /// <summary>Transaction manager requests (SqlTransaction): begin, commit, rollback.</summary>
-    void TransactionRequest(TdsReader r)
-    {
-        r.SkipHeaders();
-        int kind = r.U16();
-        if (kind == 5)
-        {
-            tx = pg.BeginTransaction();
-            o.EnvChange(8, BitConverter.GetBytes(++txId), []);
-        }
-        else if (kind is 7 or 8)
-        {
-            if (kind == 7) tx?.Commit(); else tx?.Rollback();
-            tx = null;
-            o.EnvChange((byte)(kind + 2), [], BitConverter.GetBytes(txId));
-        }
-        else throw new TdsError(50000, $"Unsupported transaction manager request {kind}.");
-        o.Done(0xFD, 0, 0);
     }
 }

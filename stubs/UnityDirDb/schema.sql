@@ -6,11 +6,8 @@
 -- ("ObjectId"; the server reports them as @ObjectId): OUTPUT parameters are INOUT, every other one defaults to NULL, and
 -- NULL means "leave unchanged" in the *Modify ones. Errors are RAISE EXCEPTION, which the server turns into TDS errors.
 
--- T-SQL compatibility: '+' concatenates strings (RIGHT() exists already), and a few common functions.
+-- T-SQL compatibility: '+' concatenates strings (RIGHT() exists already).
 CREATE OPERATOR + (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat);
-CREATE FUNCTION isnull(anyelement, anyelement) RETURNS anyelement LANGUAGE sql IMMUTABLE AS 'SELECT coalesce($1, $2)';
-CREATE FUNCTION getdate() RETURNS timestamp LANGUAGE sql STABLE AS 'SELECT localtimestamp';
-CREATE FUNCTION len(text) RETURNS int LANGUAGE sql IMMUTABLE AS 'SELECT length(rtrim($1))';
 
 CREATE TABLE tbl_cos (objectid uuid PRIMARY KEY DEFAULT gen_random_uuid(), displayname citext NOT NULL UNIQUE);
 CREATE TABLE tbl_location (objectid uuid PRIMARY KEY DEFAULT gen_random_uuid(), displayname citext NOT NULL UNIQUE);

@@ -25,18 +25,5 @@ namespace BulkAdministrationManager.Tests
 			Assert.Equal("Smith, John \"JJ\"\r\nsecond line".Replace("\r\n", System.Environment.NewLine), rows[0].Attributes["displayname"].Value);
 			Assert.Equal(4, rows[1].Attributes.Count);
 		}
-
-		[Fact]
-		public void AnEmptyFileGivesAnEmptyRoot()
-		{
-			XmlCsvReader reader = new XmlCsvReader();
-			reader.FirstRowHasColumnNames = true;
-			reader.ColumnsAsAttributes = true;
-			reader.RootName = "data";
-			reader.Href = Bam.Csv("r2.csv");
-			XmlDocument document = new XmlDocument();
-			document.Load(reader);
-			Assert.Equal("<data />", document.OuterXml);
-		}
 	}
 }

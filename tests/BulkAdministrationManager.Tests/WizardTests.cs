@@ -33,19 +33,6 @@ namespace BulkAdministrationManager.Tests
 		}
 
 		[Fact]
-		public void NextLeadsFromWelcomeToSelectOperation()
-		{
-			using (BamWizard wizard = Open())
-			{
-				Assert.IsType<WizardStep1>(wizard.CurrentStep);
-				Next(wizard);
-				WizardStep2 step2 = Assert.IsType<WizardStep2>(wizard.CurrentStep);
-				Assert.Equal(actionType.Create, step2.GetOperation());
-				Assert.Equal(objectType.Subscribers, step2.GetObject());
-			}
-		}
-
-		[Fact]
 		public void CreateRunsToTheFinishPage()
 		{
 			string alias = "wiz" + DateTime.Now.Ticks % 100000000;
@@ -53,7 +40,11 @@ namespace BulkAdministrationManager.Tests
 			File.Delete(Path.Combine(Bam.WorkDir, "wizard.failed.csv"));
 			using (BamWizard wizard = Open())
 			{
+				Assert.IsType<WizardStep1>(wizard.CurrentStep);
 				Next(wizard);
+				WizardStep2 step2 = Assert.IsType<WizardStep2>(wizard.CurrentStep);
+				Assert.Equal(actionType.Create, step2.GetOperation());
+				Assert.Equal(objectType.Subscribers, step2.GetObject());
 				Next(wizard);
 				Set(wizard, "textBoxCSVFile", input);
 				Set(wizard, "textBoxFailedObjectsFile", Path.Combine(Bam.WorkDir, "wizard.failed.csv"));
