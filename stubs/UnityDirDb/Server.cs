@@ -52,7 +52,7 @@ sealed class Session(TcpClient tcp)
     {
         try
         {
-            while (Read() is (byte type, _, byte[] data))
+            while (Read() is (byte type, byte[] data))
             {
                 var r = new TdsReader(data);
                 bool go = true;
@@ -74,19 +74,19 @@ sealed class Session(TcpClient tcp)
         finally { pg?.Dispose(); tcp.Dispose(); }
     }
 
-    (byte, byte, byte[])? Read()
+    (byte, byte[])? Read()
     {
         var body = new MemoryStream();
         var h = new byte[8];
-        byte type = 0, status = 0;
+        byte type = 0;
         for (bool first = true; ; first = false)
         {
             try { ns.ReadExactly(h); } catch (EndOfStreamException) { return null; }
-            if (first) (type, status) = (h[0], h[1]);
+            if (first) type = h[0];
             var b = new byte[((h[2] << 8) | h[3]) - 8];
             ns.ReadExactly(b);
             body.Write(b);
-            if ((h[1] & 1) != 0) return (type, status, body.ToArray());
+            if ((h[1] & 1) != 0) return (type, body.ToArray());
         }
     }
 
