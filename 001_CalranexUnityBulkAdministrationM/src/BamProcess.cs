@@ -909,6 +909,8 @@ namespace Calranex.Unity.BulkAdministrationManager.Process
       catch(IOException ioEx)
       {
         Trace.WriteLineIf(generalTraceSwitch.TraceError, ioEx.Message);
+        bamOutput.WriteLine("FATAL ERROR: " + ioEx.Message);
+        bamOutput.WriteLine("Bulk Administration Manager will now exit.");
       }
       finally
       {
@@ -1254,7 +1256,10 @@ namespace Calranex.Unity.BulkAdministrationManager.Process
       }
       catch(XmlException xmlEx)
       {
+        // An empty document: the preliminary checks then report the file as unusable.
         ExceptionManager.Publish(xmlEx);
+        bamOutput.WriteLine("  FATAL ERROR: " + xmlEx.Message);
+        doc = new XmlDocument();
       }
       Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + METHOD_NAME);
       return doc;

@@ -650,6 +650,8 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			string strMethodName = "Calranex.Unity.BulkAdministrationManager.Wizard.WizardStep3.buttonBrowseFailedObjectsFile_Click()";
 			Trace.WriteLineIf(generalTraceSwitch.TraceVerbose,"Entering: " + strMethodName);
 
+			// The failed-objects file is written by the run, so it may be a new file.
+			openFileDialog.CheckFileExists = false;
 			openFileDialog.Filter = "csv files (*.csv)|*.csv|All Files (*.*)|*.*";
 			openFileDialog.FilterIndex = 1;
 
@@ -700,8 +702,18 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 
 			if (strInputFileName.Length > 0)
 			{
-				FileInfo fileInfoInput = new FileInfo(strInputFileName);
-				if (fileInfoInput.Exists)
+				// A name FileInfo does not support (a colon other than the drive's) is published and
+				// reported below as a file that cannot be found.
+				FileInfo fileInfoInput = null;
+				try
+				{
+					fileInfoInput = new FileInfo(strInputFileName);
+				}
+				catch (NotSupportedException ex)
+				{
+					ExceptionManager.Publish(ex);
+				}
+				if (fileInfoInput != null && fileInfoInput.Exists)
 				{
 					bool bNotFinished = true;;
 					// Repeats until the file is free or the user picks Cancel. Each Retry tests
@@ -756,7 +768,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 						XmlDocument xmlInputDocument = new XmlDocument();
 						xmlInputDocument = workAroundCSVBug(xmlCsvReader);
 						// By this point workAroundCSVBug has already read the reader to its end.
-						// The check also receives the document built from it, which is null if
+						// The check also receives the document built from it, which is empty if
 						// parsing threw an XmlException.
 						if (!bamProcess.CheckInputFile(xmlCsvReader, this.textBoxCSVFile.Text, xmlInputDocument, true))
 						{
@@ -973,8 +985,10 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			}
 			catch (XmlException ex)
 			{
-				// A parse error is published and the method returns null instead of throwing.
+				// A parse error is published and the method returns an empty document, which the
+				// preliminary checks report as a file without a valid header row or data.
 				ExceptionManager.Publish(ex);
+				xmlInputDocument = new XmlDocument();
 			}
 			finally
 			{

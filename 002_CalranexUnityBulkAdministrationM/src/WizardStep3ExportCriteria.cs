@@ -703,7 +703,8 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			myPDLs = DBQuery.GetPublicDistributionLists();
 			comboBoxPDL.Items.Clear();
 			comboBoxPDL.Items.AddRange(myPDLs);
-			comboBoxPDL.SelectedIndex = 0;
+			if (myPDLs.Length > 0)
+				comboBoxPDL.SelectedIndex = 0;
 			comboBoxPDL.Visible = true;
 			Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + traceParams);
 	
@@ -732,7 +733,8 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			myCOSs = DBQuery.GetClassOfService();
 			comboBoxCOS.Items.Clear();
 			comboBoxCOS.Items.AddRange(myCOSs);
-			comboBoxCOS.SelectedIndex = 0;
+			if (myCOSs.Length > 0)
+				comboBoxCOS.SelectedIndex = 0;
 			comboBoxCOS.Visible = true;
 
 			Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + traceParams);
@@ -798,6 +800,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 				previewForm.dataGrid1.DataSource = results;
 				previewForm.dataGrid1.DataMember = "Table";
 				previewForm.ShowDialog();
+				previewForm.Dispose();
 
 			}
 			else
@@ -827,7 +830,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			else if(radioButtonCriteria_PDL.Checked)
 			{
 				bamOptions.TypeOfCriteria = criteriaType.PDL;
-				bamOptions.PdlDisplayName = comboBoxPDL.SelectedItem.ToString();
+				bamOptions.PdlDisplayName = Convert.ToString(comboBoxPDL.SelectedItem);
 			}
 			else if(radioButtonCriteria_CSV.Checked)
 			{
@@ -837,7 +840,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			else if(radioButtonCriteria_COS.Checked)
 			{
 				bamOptions.TypeOfCriteria = criteriaType.COS;
-				bamOptions.COS = comboBoxCOS.SelectedItem.ToString();
+				bamOptions.COS = Convert.ToString(comboBoxCOS.SelectedItem);
 
 			}
 			else if(radioButtonCriteria_Query.Checked)

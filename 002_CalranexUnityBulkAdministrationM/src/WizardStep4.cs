@@ -63,6 +63,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 					{
 						if (control.Name == "cancel")
 						{
+							control.Click -= new EventHandler(cancel_Click);
 							control.Click += new EventHandler(cancel_Click);
 							this.parentsCancelButton = (Button) control;
 							break;
@@ -431,52 +432,56 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 				roBamOptions.CommandLine = false;
 				Trace.WriteLineIf(WizardStep4.generalTraceSwitch.TraceVerbose, "Wizard arguments[" + roBamOptions.ToString()+"]");
 
-				switch (roBamOptions.Action)
+				// The labels and the step title belong to the UI thread; Process runs on a pool thread.
+				this.Invoke((MethodInvoker)delegate
 				{
-					case actionType.Create:
+					switch (roBamOptions.Action)
 					{
-						this.StepTitle = "Creating Objects";
-						this.labelPleaseWait.Text = "Please wait while objects are being created...";
-						this.labelNumberOfObjects_Success.Text = "Number of Objects Created:";
-						this.labelNumberOfObjects_Failed.Text = "Number of Objects Failed:";
-						this.labelNumberOfObjects_Total.Text = "Total Number of Objects to be Created:";
+						case actionType.Create:
+						{
+							this.StepTitle = "Creating Objects";
+							this.labelPleaseWait.Text = "Please wait while objects are being created...";
+							this.labelNumberOfObjects_Success.Text = "Number of Objects Created:";
+							this.labelNumberOfObjects_Failed.Text = "Number of Objects Failed:";
+							this.labelNumberOfObjects_Total.Text = "Total Number of Objects to be Created:";
 
-						break;
-					}
+							break;
+						}
 				
-					case actionType.Update:
-					{
-						this.StepTitle = "Updating Objects";
-						this.labelPleaseWait.Text = "Please wait while objects are being updated...";
-						this.labelNumberOfObjects_Success.Text = "Number of Objects Updated:";
-						this.labelNumberOfObjects_Failed.Text = "Number of Objects Failed:";
-						this.labelNumberOfObjects_Total.Text = "Total Number of Objects to be Updated:";
-						break;
-					}
+						case actionType.Update:
+						{
+							this.StepTitle = "Updating Objects";
+							this.labelPleaseWait.Text = "Please wait while objects are being updated...";
+							this.labelNumberOfObjects_Success.Text = "Number of Objects Updated:";
+							this.labelNumberOfObjects_Failed.Text = "Number of Objects Failed:";
+							this.labelNumberOfObjects_Total.Text = "Total Number of Objects to be Updated:";
+							break;
+						}
 
-					case actionType.Delete:
-					{
-						this.StepTitle = "Deleting Objects";
-						this.labelPleaseWait.Text = "Please wait while objects are being deleted...";
-						this.labelNumberOfObjects_Success.Text = "Number of Objects Deleted:";
-						this.labelNumberOfObjects_Failed.Text = "Number of Objects Failed:";
-						this.labelNumberOfObjects_Total.Text = "Total Number of Objects to be Deleted:";
+						case actionType.Delete:
+						{
+							this.StepTitle = "Deleting Objects";
+							this.labelPleaseWait.Text = "Please wait while objects are being deleted...";
+							this.labelNumberOfObjects_Success.Text = "Number of Objects Deleted:";
+							this.labelNumberOfObjects_Failed.Text = "Number of Objects Failed:";
+							this.labelNumberOfObjects_Total.Text = "Total Number of Objects to be Deleted:";
 
-						break;
-					}
+							break;
+						}
 
-					case actionType.Export:
-					{
-						this.StepTitle = "Exporting Objects";
-						this.labelPleaseWait.Text = "Please wait while objects are being exported...";
-						this.labelNumberOfObjects_Success.Text = "Number of Objects Exported:";
-						this.labelNumberOfObjects_Failed.Visible = false;
-						this.textBoxNumberOfObjects_Failed.Visible = false;
-						this.labelNumberOfObjects_Total.Text = "Total Number of Objects to be Exported:";
+						case actionType.Export:
+						{
+							this.StepTitle = "Exporting Objects";
+							this.labelPleaseWait.Text = "Please wait while objects are being exported...";
+							this.labelNumberOfObjects_Success.Text = "Number of Objects Exported:";
+							this.labelNumberOfObjects_Failed.Visible = false;
+							this.textBoxNumberOfObjects_Failed.Visible = false;
+							this.labelNumberOfObjects_Total.Text = "Total Number of Objects to be Exported:";
 							
-						break;
+							break;
+						}
 					}
-				}
+				});
 
 				#endregion determine action
 

@@ -625,6 +625,11 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 
             bool saveResult = false;
 
+            // The old map's WebdavUrl, so that the old map can be put back as it was
+            string OldWebdavUrl = Convert.ToString(SqlHelper.ExecuteScalar(connection, CommandType.Text,
+                "SELECT WebdavUrl FROM vw_MailboxMap WHERE MailboxId = @MailboxId AND MailboxStoreObjectId = @MailboxStoreObjectId",
+                new SqlParameter("@MailboxId", OldMailboxId), new SqlParameter("@MailboxStoreObjectId", OldMailboxStoreObjectId)));
+
             saveResult = DeleteMailboxMap(bamObject, OldMailboxId, OldMailboxStoreObjectId, connection);
 
             if (saveResult)
@@ -636,6 +641,10 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
                                                 NewMailboxStoreObjectId,
                                                 WebdavUrl,
                                                 connection);
+
+                // The new map was refused: put the old one back, so the subscriber keeps its mailbox
+                if (!saveResult)
+                    CreateMailboxMap(bamObject, SubscriberObjectId, IsPrimary, OldMailboxId, OldMailboxStoreObjectId, OldWebdavUrl, connection);
             }
             return saveResult;
         }

@@ -191,7 +191,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
       }
       else
       {
-        isFileValid = true;
+        isFileValid = false;
       }
 
       return isFileValid;

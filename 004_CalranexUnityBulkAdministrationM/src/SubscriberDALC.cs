@@ -161,6 +161,8 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
                 Helper.NewParameter(ref aryParams, sqlParams, "@TimeZone", subscriberEnt.userEntity.TimeZone); 
                 Helper.NewParameter(ref aryParams, sqlParams, "@Title", subscriberEnt.userEntity.Title);
 
+				//A voice name that cannot be copied is reported once the subscriber exists; it does not stop the create
+				string voiceNameFailure = "";
 				if(subscriberEnt.userEntity.VoiceName.Length > 0)
 				{
 					if(subscriberEnt.userEntity.VoiceName.ToLower() != "%null%")
@@ -172,7 +174,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 						}
 						else
 						{
-							subscriberEnt.FailureReason += "Unable to copy voice name file, subscriber will be created without a voicename." + "|";
+							voiceNameFailure = "Unable to copy voice name file, subscriber will be created without a voicename." + "|";
 						}
 					}
 					else
@@ -211,6 +213,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
                     
 					//we should have the new Guid in the parameter
 					newSubscriberObjectId = (Guid)sqlParams[Helper.FindParameterByName("@ObjectId", sqlParams)].Value;
+					subscriberEnt.FailureReason += voiceNameFailure;
 				
 					//Create_(BigStuff) consists of all the more complex calls and the call-handler and transfer call-handler Modify calls
 					if (!ProcessTransferOptions(subscriberEnt, newSubscriberObjectId, connection))
@@ -405,6 +408,8 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
                 Helper.NewParameter(ref aryParams, sqlParams, "@TimeZone", subscriberEnt.userEntity.TimeZone); 
                 Helper.NewParameter(ref aryParams, sqlParams, "@Title", subscriberEnt.userEntity.Title);
 
+				//A voice name that cannot be copied is reported once the subscriber is updated; it does not stop the update
+				string voiceNameFailure = "";
 				if(subscriberEnt.userEntity.VoiceName.Length > 0)
 				{
 					if(subscriberEnt.userEntity.VoiceName.ToLower() != "%null%")
@@ -416,7 +421,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 						}
 						else
 						{
-							subscriberEnt.FailureReason += "Unable to copy voice name file, subscriber updated but the voicename will not be modified.|";
+							voiceNameFailure = "Unable to copy voice name file, subscriber updated but the voicename will not be modified.|";
 						}
 					}
 					else
@@ -455,6 +460,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 
 					//we should have the new Guid in the parameter
 					newSubscriberObjectId = (Guid)sqlParams[Helper.FindParameterByName("@ObjectId", sqlParams)].Value;
+					subscriberEnt.FailureReason += voiceNameFailure;
 
 					//Create_(BigStuff) consists of all the more complex calls and the call-handler and transfer call-handler Modify calls
 					if (!ProcessTransferOptions(subscriberEnt, newSubscriberObjectId, connection))

@@ -217,6 +217,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 				Helper.NewParameter(ref alParms, parms, "@DtmfAccessId", systemContactEnt.DtmfAccessId);
 				Helper.NewParameter(ref alParms, parms, "@FirstName", systemContactEnt.FirstName);
 				Helper.NewParameter(ref alParms, parms, "@LastName", systemContactEnt.LastName);
+				Helper.NewParameter(ref alParms, parms, "@ListInDirectory", systemContactEnt.ListInDirectory);
 				
 				if(systemContactEnt.LocationObjectId == (Guid)System.Data.SqlTypes.SqlGuid.Parse("00000000-0000-0000-0000-000000000000"))
 				{

@@ -302,7 +302,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 							break;
 						case "Title": returnStr += UtilityMethods.Quote( UtilityMethods.AvoidNull( title ) );
 							break;
-						case "VoiceName": returnStr += UtilityMethods.AvoidNull( UtilityMethods.AvoidNull( voiceName ) );
+						case "VoiceName": returnStr += UtilityMethods.Quote( UtilityMethods.AvoidNull( voiceName ) );
 							break;
 						default: System.Console.WriteLine( column.Name );
 							break;

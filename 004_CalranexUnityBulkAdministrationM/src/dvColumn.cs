@@ -153,7 +153,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
         return true;
       }
 
-      if ( ( value.Length > 0 ) && !nullAllowed && value.ToLower() == UtilityMethods.CSVNULL )
+      if ( ( value == null ) || ( ( value.Length > 0 ) && !nullAllowed && value.ToLower() == UtilityMethods.CSVNULL ) )
       {
         return false;
       }

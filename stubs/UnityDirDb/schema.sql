@@ -342,7 +342,7 @@ END $$;
 CREATE FUNCTION csp_contactmodify("AuditAlias" citext = NULL, "AuditComponent" citext = NULL, "ObjectId" uuid = NULL,
   "Alias" citext = NULL, "AltFirstName" citext = NULL, "AltLastName" citext = NULL, "DirectoryId" citext = NULL,
   "DisplayName" citext = NULL, "DtmfAccessId" citext = NULL, "FirstName" citext = NULL, "LastName" citext = NULL,
-  "LocationObjectId" uuid = NULL, "RemoteMailAddress" citext = NULL, "TransferRings" int = NULL,
+  "ListInDirectory" int = NULL, "LocationObjectId" uuid = NULL, "RemoteMailAddress" citext = NULL, "TransferRings" int = NULL,
   "TransferType" int = NULL, "VoiceName" citext = NULL) RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
   PERFORM _nf(EXISTS (SELECT 1 FROM tbl_contact WHERE objectid = "ObjectId"), 'Contact', "ObjectId");
@@ -350,7 +350,8 @@ BEGIN
   UPDATE tbl_contact SET altfirstname = coalesce("AltFirstName", altfirstname),
     altlastname = coalesce("AltLastName", altlastname), directoryid = coalesce("DirectoryId", directoryid),
     displayname = coalesce("DisplayName", displayname), firstname = coalesce("FirstName", firstname),
-    lastname = coalesce("LastName", lastname), locationobjectid = coalesce("LocationObjectId", locationobjectid),
+    lastname = coalesce("LastName", lastname), listindirectory = coalesce("ListInDirectory", listindirectory),
+    locationobjectid = coalesce("LocationObjectId", locationobjectid),
     remotemailaddress = coalesce("RemoteMailAddress", remotemailaddress),
     transferrings = coalesce("TransferRings", transferrings), transfertype = coalesce("TransferType", transfertype),
     voicename = coalesce("VoiceName", voicename) WHERE objectid = "ObjectId";

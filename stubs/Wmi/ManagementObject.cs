@@ -1,6 +1,6 @@
 /*
  * Stand-in for the one WMI query the tool makes (System.Management is not implemented by Mono):
- * new ManagementObject("win32_logicaldisk.deviceid=\"X:\"").Get(), then ["FreeSpace"]. It answers
+ * new ManagementObject("win32_logicaldisk.deviceid=\"X:\"").Get(), ["FreeSpace"], Dispose(). It answers
  * from the real free space of the file system that holds the tool's log folder: the device id holds
  * only the first character of that folder's full path ("C:" on Windows, always "/:" here), so the
  * folder is read where the tool reads it, the registry value AvLogMgr "Output Path" (default: the
@@ -12,7 +12,7 @@ using System.Runtime.InteropServices;
 
 namespace System.Management
 {
-	public class ManagementObject
+	public class ManagementObject : IDisposable
 	{
 		private long freeSpace;
 
@@ -34,6 +34,11 @@ namespace System.Management
 			if (statvfs(Path.GetFullPath(folder), buffer) != 0)
 				throw new IOException("statvfs failed: " + Marshal.GetLastWin32Error());
 			freeSpace = (long)(buffer[4] * buffer[1]);
+		}
+
+		// The query holds nothing open here.
+		public void Dispose()
+		{
 		}
 
 		public object this[string propertyName]

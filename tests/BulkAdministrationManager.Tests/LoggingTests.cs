@@ -52,6 +52,19 @@ namespace BulkAdministrationManager.Tests
 		}
 
 		[Fact]
+		public void WritesWithACategoryKeepWhatTheyWrite()
+		{
+			for (int i = 0; i < 40 && UnityLoggerSettings.DiskThresholdReached; i++)
+				Thread.Sleep(1000);
+			Trace.Write("the message", "a category");
+			Trace.Write(new System.Version(1, 2), "an object");
+			Trace.WriteLine("");
+			string log = CurrentLog(Process.GetCurrentProcess().ProcessName);
+			Assert.Contains("a category: the message", log);
+			Assert.Contains("an object: 1.2", log);
+		}
+
+		[Fact]
 		public void LinesStopAtTheDiskFreeThreshold()
 		{
 			// A disk with less free space than the default threshold (100 MB) holds the current folder.

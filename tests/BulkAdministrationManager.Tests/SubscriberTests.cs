@@ -46,7 +46,7 @@ namespace BulkAdministrationManager.Tests
 		[Fact]
 		public void UpdateChangesRemovesAndCreatesContacts()
 		{
-			Bam.Csv("s2.csv", "alias,displayname,extension,extension_alt1", "supdate1,Before,4011,94011");
+			Bam.Csv("s2.csv", "alias,displayname,extension,extension_alt1,imapservice_remoteserverdisplayname,imapservice_accountlogin", "supdate1,Before,4011,94011,IMAP Mail Server,supdate1@imap");
 			Bam.Run("/create", "/subscribers", "/input:s2.csv", "/failed:s2f.csv", "/templatealias:defaultsubscribertemplate");
 			Bam.Csv("s2u.csv", "alias,displayname,extension_alt1,maxmsglen", "supdate1,After,%null%,240", "supdatecontact,Made Contact,,");
 			string output = Bam.Run("/update", "/subscribers", "/input:s2u.csv", "/failed:s2uf.csv", "/createsystemcontacts");
@@ -58,6 +58,33 @@ namespace BulkAdministrationManager.Tests
 			Assert.Contains("maxmsglen=240", exported);
 			Bam.Run("/export", "/systemcontacts", "/output:s2c.csv");
 			Assert.Contains("supdatecontact", Bam.Read("s2c.csv"));
+			// A login that another subscriber holds is refused, and the old account stays.
+			Bam.Csv("s2m.csv", "alias,imapservice_accountlogin", "supdate1,jsmith@imap.example");
+			Assert.Contains("supdate1 was updated but some changes failed.", Bam.Run("/update", "/subscribers", "/input:s2m.csv", "/failed:s2mf.csv"));
+			Assert.Contains("imapservice_accountlogin=supdate1@imap", ExportLine("supdate1"));
+		}
+
+		[Fact]
+		public void AVoiceNameThatCannotBeCopiedIsReportedButStopsNoChange()
+		{
+			File.WriteAllText(Path.Combine(Bam.WorkDir, "s4.wav"), "RIFF");
+			Bam.Csv("s4.csv", "alias,displayname,extension,voicename", "svoice1,Before,4031,s4.wav");
+			Bam.Csv("s4u.csv", "alias,displayname,voicename", "svoice1,After,s4.wav");
+			string streams;
+			using (var connection = Helper.OpenConnection())
+				streams = (string)DBQuery.GetConfigurationSetting("System.SystemSetup.DirectoryDatabase.StreamFileLocation", connection);
+			Directory.Move(streams, streams + ".away");
+			try
+			{
+				Assert.Contains("svoice1 was created but some changes failed.", Bam.Run("/create", "/subscribers", "/input:s4.csv", "/failed:s4f.csv", "/templatealias:defaultsubscribertemplate"));
+				Assert.Contains("Unable to copy voice name file", Bam.Read("s4f.csv"));
+				Assert.Contains("svoice1 was updated but some changes failed.", Bam.Run("/update", "/subscribers", "/input:s4u.csv", "/failed:s4uf.csv"));
+			}
+			finally
+			{
+				Directory.Move(streams + ".away", streams);
+			}
+			Assert.Contains("displayname=After", ExportLine("svoice1"));
 		}
 
 		[Fact]

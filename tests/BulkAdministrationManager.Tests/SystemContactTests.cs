@@ -31,10 +31,10 @@ namespace BulkAdministrationManager.Tests
 		{
 			Bam.Csv("c2.csv", "alias,displayname,extension_alt1,extension_alt2", "cupdate1,Before,6201,6202");
 			Bam.Run("/create", "/systemcontacts", "/input:c2.csv", "/failed:c2f.csv");
-			Bam.Csv("c2u.csv", "alias,displayname,extension_alt2", "cupdate1,After,%null%", "cnosuch,Nobody,1");
+			Bam.Csv("c2u.csv", "alias,displayname,extension_alt2,listindirectory", "cupdate1,After,%null%,0", "cnosuch,Nobody,1,");
 			Assert.Contains("cupdate1 successfully updated.", Bam.Run("/update", "/systemcontacts", "/input:c2u.csv", "/failed:c2uf.csv"));
 			Assert.Contains("cnosuch", Bam.Read("c2uf.csv"));
-			Assert.Contains(",After,", ContactLine("cupdate1"));
+			Assert.Contains(",After,,,,0,", ContactLine("cupdate1"));
 			Assert.Contains(",6201,,", ContactLine("cupdate1"));
 		}
 

@@ -38,6 +38,7 @@ namespace BulkAdministrationManager.Tests
 			string alias = "wiz" + DateTime.Now.Ticks % 100000000;
 			string input = Bam.Csv("wizard.csv", "alias,templatealias", alias + ",defaultsubscribertemplate", alias + "b,nosuchtemplate");
 			File.Delete(Path.Combine(Bam.WorkDir, "wizard.failed.csv"));
+			Control.CheckForIllegalCrossThreadCalls = true;   // the processing thread must leave the controls to the UI thread
 			using (BamWizard wizard = Open())
 			{
 				Assert.IsType<WizardStep1>(wizard.CurrentStep);

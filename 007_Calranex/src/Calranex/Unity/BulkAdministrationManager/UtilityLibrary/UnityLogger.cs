@@ -81,23 +81,23 @@ namespace Calranex.Unity.BulkAdministrationManager.UtilityLibrary
         }
 
         /// <summary>
-        /// Writes the message; the object is ignored.
+        /// Writes the category followed by the object.
         /// </summary>
         /// <param name="o"></param>
         /// <param name="s"></param>
 		public override void Write(object o, string s)
         {
-            Write(UtilityMethods.Quote(s));
+            Write(UtilityMethods.Quote(s + ": " + o));
         }
 
         /// <summary>
-        /// Writes the second string; the first is ignored.
+        /// Writes the category (the second string) followed by the message (the first).
         /// </summary>
         /// <param name="s1"></param>
         /// <param name="s2"></param>
 		public override void Write(string s1, string s2)
         {
-            Write(s2);
+            Write(s2 + ": " + s1);
         }
 
         /**
@@ -148,6 +148,7 @@ namespace Calranex.Unity.BulkAdministrationManager.UtilityLibrary
 
                     // save our current file name
                     logMgrProcessRegKey.SetValue("CurrentLogFile", currentFile);
+                    logMgrProcessRegKey.Close();
                 }
             }
             catch (Exception)

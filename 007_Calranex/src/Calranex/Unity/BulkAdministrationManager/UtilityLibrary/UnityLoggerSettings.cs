@@ -33,8 +33,9 @@ namespace Calranex.Unity.BulkAdministrationManager.UtilityLibrary
         {
             // Stores the switch object itself, so level changes made by the monitor thread show up
             // in the caller's switch; registering the same name twice makes SortedList.Add throw
-            // ArgumentException.
-            diagsToMonitor.Add(diagName, traceSwitch);
+            // ArgumentException. The lock keeps the monitor thread from walking the list meanwhile.
+            lock (diagsToMonitor)
+                diagsToMonitor.Add(diagName, traceSwitch);
 
             // Only the first registered switch becomes the default that ExceptionPublisher and
             // UtilityMethods copy; later registrations leave it alone.
@@ -98,6 +99,7 @@ namespace Calranex.Unity.BulkAdministrationManager.UtilityLibrary
             ThreadStart myThreadStart = new ThreadStart(DiagMonitorThreadProc);
             diagMonitorThread = new Thread(myThreadStart);
             diagMonitorThread.Name = "Diagnostic Monitor";
+            diagMonitorThread.IsBackground = true;
             diagMonitorThread.Start();
         }
 
@@ -110,7 +112,8 @@ namespace Calranex.Unity.BulkAdministrationManager.UtilityLibrary
 
             while (!stopMonitoring)
             {
-                // loop through all our registered diagnostics
+                // loop through all our registered diagnostics, while MonitorDiag cannot add to them
+                lock (diagsToMonitor)
                 foreach (string diagName in diagsToMonitor.Keys)
                 {
                     // open our registry key for the Diagnostic Grid and the diagnostic name
@@ -150,6 +153,7 @@ namespace Calranex.Unity.BulkAdministrationManager.UtilityLibrary
                             if(diagTraceSwitch.Level < minimumTraceLevel)
                                 diagTraceSwitch.Level = minimumTraceLevel;
                         }
+                        diagRegKey.Close();
                     }
                 }
 
@@ -160,18 +164,27 @@ namespace Calranex.Unity.BulkAdministrationManager.UtilityLibrary
                 // check to see if disk is too full every 30 seconds
                 if (savedCheckForDiskFullTime > 30000)
                 {
-                    // Uses the first character of outputPath as the drive letter, so LoadSettings
-                    // must have run before this first check; a full local path such as C:\Logs
-                    // gives deviceid "C:".
-                    ManagementObject disk = new ManagementObject(@"win32_logicaldisk.deviceid=""" + outputPath[0] + @":""");
-                    disk.Get();
+                    // Uses the first character of OutputPath, which loads the settings if nothing has
+                    // yet, as the drive letter; a full local path such as C:\Logs gives deviceid "C:".
+                    // A path with no drive letter, such as a network share, names no disk: the query
+                    // fails and the flag keeps its value.
+                    try
+                    {
+                        using (ManagementObject disk = new ManagementObject(@"win32_logicaldisk.deviceid=""" + OutputPath[0] + @":"""))
+                        {
+                            disk.Get();
 
-                    // The flag clears again once free space is back at or above the threshold, so
-                    // logging resumes without a restart.
-                    if (Convert.ToInt64(disk["FreeSpace"]) < diskFreeThreshold)
-                        diskFull = true; // Disk getting full, prevent logs from being written to disk
-                    else
-                        diskFull = false;
+                            // The flag clears again once free space is back at or above the threshold, so
+                            // logging resumes without a restart.
+                            if (Convert.ToInt64(disk["FreeSpace"]) < diskFreeThreshold)
+                                diskFull = true; // Disk getting full, prevent logs from being written to disk
+                            else
+                                diskFull = false;
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
 
                     savedCheckForDiskFullTime = 0;
                 }
@@ -250,6 +263,8 @@ namespace Calranex.Unity.BulkAdministrationManager.UtilityLibrary
                 return maxStatementsPerDiagnosticFile;
             }
         }
+        // Synchronized: a second thread waits here until the first has read the values.
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public static void LoadSettings()
         {
             if (settingsLoaded)
@@ -272,6 +287,7 @@ namespace Calranex.Unity.BulkAdministrationManager.UtilityLibrary
             diskFreeThreshold = (int)logMgrRegKey.GetValue("DiskFreeThreshold", 104857600);
             minStatementsPerDiagnosticFile = (int)logMgrRegKey.GetValue("Min Statements Per Diagnostic File", 1000);
             maxStatementsPerDiagnosticFile = (int)logMgrRegKey.GetValue("Max Statements Per Diagnostic File", 900000);
+            logMgrRegKey.Close();
         }
         #endregion // Public Properties
     }

@@ -86,6 +86,7 @@ namespace Calranex.Unity.BulkAdministrationManager.UtilityLibrary
                 // relative value is resolved against the current directory.
                 if (strPath.Length > 0)
                     strPath = Path.GetFullPath(strPath);
+                rkey.Close();
             }
 
             Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + METHOD_NAME);
