@@ -116,199 +116,199 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			// 
 			// Description
 			// 
-			((System.Windows.Forms.Control)(this.Description)).Location = ((System.Drawing.Point)(resources.GetObject("Description.Location")));
-			((System.Windows.Forms.Control)(this.Description)).Name = "Description";
-			((System.Windows.Forms.Control)(this.Description)).Size = ((System.Drawing.Size)(resources.GetObject("Description.Size")));
-			((System.Windows.Forms.Control)(this.Description)).TabIndex = ((int)(resources.GetObject("Description.TabIndex")));
-			((System.Windows.Forms.Control)(this.Description)).Text = resources.GetString("Description.Text");
+			this.Description.Location = ((System.Drawing.Point)(resources.GetObject("Description.Location")));
+			this.Description.Name = "Description";
+			this.Description.Size = ((System.Drawing.Size)(resources.GetObject("Description.Size")));
+			this.Description.TabIndex = ((int)(resources.GetObject("Description.TabIndex")));
+			this.Description.Text = resources.GetString("Description.Text");
 			// 
 			// labelQuestion1
 			// 
-			((System.Windows.Forms.Control)(this.labelQuestion1)).AccessibleDescription = resources.GetString("labelQuestion1.AccessibleDescription");
-			((System.Windows.Forms.Control)(this.labelQuestion1)).AccessibleName = resources.GetString("labelQuestion1.AccessibleName");
-			((System.Windows.Forms.Control)(this.labelQuestion1)).Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("labelQuestion1.Anchor")));
+			this.labelQuestion1.AccessibleDescription = resources.GetString("labelQuestion1.AccessibleDescription");
+			this.labelQuestion1.AccessibleName = resources.GetString("labelQuestion1.AccessibleName");
+			this.labelQuestion1.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("labelQuestion1.Anchor")));
 			this.labelQuestion1.AutoSize = ((bool)(resources.GetObject("labelQuestion1.AutoSize")));
-			((System.Windows.Forms.Control)(this.labelQuestion1)).Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("labelQuestion1.Dock")));
-			((System.Windows.Forms.Control)(this.labelQuestion1)).Enabled = ((bool)(resources.GetObject("labelQuestion1.Enabled")));
-			((System.Windows.Forms.Control)(this.labelQuestion1)).Font = ((System.Drawing.Font)(resources.GetObject("labelQuestion1.Font")));
+			this.labelQuestion1.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("labelQuestion1.Dock")));
+			this.labelQuestion1.Enabled = ((bool)(resources.GetObject("labelQuestion1.Enabled")));
+			this.labelQuestion1.Font = ((System.Drawing.Font)(resources.GetObject("labelQuestion1.Font")));
 			this.labelQuestion1.Image = ((System.Drawing.Image)(resources.GetObject("labelQuestion1.Image")));
 			this.labelQuestion1.ImageAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("labelQuestion1.ImageAlign")));
 			this.labelQuestion1.ImageIndex = ((int)(resources.GetObject("labelQuestion1.ImageIndex")));
 			this.labelQuestion1.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("labelQuestion1.ImeMode")));
-			((System.Windows.Forms.Control)(this.labelQuestion1)).Location = ((System.Drawing.Point)(resources.GetObject("labelQuestion1.Location")));
-			((System.Windows.Forms.Control)(this.labelQuestion1)).Name = "labelQuestion1";
-			((System.Windows.Forms.Control)(this.labelQuestion1)).RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("labelQuestion1.RightToLeft")));
-			((System.Windows.Forms.Control)(this.labelQuestion1)).Size = ((System.Drawing.Size)(resources.GetObject("labelQuestion1.Size")));
-			((System.Windows.Forms.Control)(this.labelQuestion1)).TabIndex = ((int)(resources.GetObject("labelQuestion1.TabIndex")));
-			((System.Windows.Forms.Control)(this.labelQuestion1)).Text = resources.GetString("labelQuestion1.Text");
+			this.labelQuestion1.Location = ((System.Drawing.Point)(resources.GetObject("labelQuestion1.Location")));
+			this.labelQuestion1.Name = "labelQuestion1";
+			this.labelQuestion1.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("labelQuestion1.RightToLeft")));
+			this.labelQuestion1.Size = ((System.Drawing.Size)(resources.GetObject("labelQuestion1.Size")));
+			this.labelQuestion1.TabIndex = ((int)(resources.GetObject("labelQuestion1.TabIndex")));
+			this.labelQuestion1.Text = resources.GetString("labelQuestion1.Text");
 			this.labelQuestion1.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("labelQuestion1.TextAlign")));
-			((System.Windows.Forms.Control)(this.labelQuestion1)).Visible = ((bool)(resources.GetObject("labelQuestion1.Visible")));
+			this.labelQuestion1.Visible = ((bool)(resources.GetObject("labelQuestion1.Visible")));
 			// 
 			// labelCSVFile
 			// 
-			((System.Windows.Forms.Control)(this.labelCSVFile)).AccessibleDescription = resources.GetString("labelCSVFile.AccessibleDescription");
-			((System.Windows.Forms.Control)(this.labelCSVFile)).AccessibleName = resources.GetString("labelCSVFile.AccessibleName");
-			((System.Windows.Forms.Control)(this.labelCSVFile)).Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("labelCSVFile.Anchor")));
+			this.labelCSVFile.AccessibleDescription = resources.GetString("labelCSVFile.AccessibleDescription");
+			this.labelCSVFile.AccessibleName = resources.GetString("labelCSVFile.AccessibleName");
+			this.labelCSVFile.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("labelCSVFile.Anchor")));
 			this.labelCSVFile.AutoSize = ((bool)(resources.GetObject("labelCSVFile.AutoSize")));
-			((System.Windows.Forms.Control)(this.labelCSVFile)).Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("labelCSVFile.Dock")));
-			((System.Windows.Forms.Control)(this.labelCSVFile)).Enabled = ((bool)(resources.GetObject("labelCSVFile.Enabled")));
-			((System.Windows.Forms.Control)(this.labelCSVFile)).Font = ((System.Drawing.Font)(resources.GetObject("labelCSVFile.Font")));
+			this.labelCSVFile.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("labelCSVFile.Dock")));
+			this.labelCSVFile.Enabled = ((bool)(resources.GetObject("labelCSVFile.Enabled")));
+			this.labelCSVFile.Font = ((System.Drawing.Font)(resources.GetObject("labelCSVFile.Font")));
 			this.labelCSVFile.Image = ((System.Drawing.Image)(resources.GetObject("labelCSVFile.Image")));
 			this.labelCSVFile.ImageAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("labelCSVFile.ImageAlign")));
 			this.labelCSVFile.ImageIndex = ((int)(resources.GetObject("labelCSVFile.ImageIndex")));
 			this.labelCSVFile.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("labelCSVFile.ImeMode")));
-			((System.Windows.Forms.Control)(this.labelCSVFile)).Location = ((System.Drawing.Point)(resources.GetObject("labelCSVFile.Location")));
-			((System.Windows.Forms.Control)(this.labelCSVFile)).Name = "labelCSVFile";
-			((System.Windows.Forms.Control)(this.labelCSVFile)).RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("labelCSVFile.RightToLeft")));
-			((System.Windows.Forms.Control)(this.labelCSVFile)).Size = ((System.Drawing.Size)(resources.GetObject("labelCSVFile.Size")));
-			((System.Windows.Forms.Control)(this.labelCSVFile)).TabIndex = ((int)(resources.GetObject("labelCSVFile.TabIndex")));
-			((System.Windows.Forms.Control)(this.labelCSVFile)).Text = resources.GetString("labelCSVFile.Text");
+			this.labelCSVFile.Location = ((System.Drawing.Point)(resources.GetObject("labelCSVFile.Location")));
+			this.labelCSVFile.Name = "labelCSVFile";
+			this.labelCSVFile.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("labelCSVFile.RightToLeft")));
+			this.labelCSVFile.Size = ((System.Drawing.Size)(resources.GetObject("labelCSVFile.Size")));
+			this.labelCSVFile.TabIndex = ((int)(resources.GetObject("labelCSVFile.TabIndex")));
+			this.labelCSVFile.Text = resources.GetString("labelCSVFile.Text");
 			this.labelCSVFile.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("labelCSVFile.TextAlign")));
-			((System.Windows.Forms.Control)(this.labelCSVFile)).Visible = ((bool)(resources.GetObject("labelCSVFile.Visible")));
+			this.labelCSVFile.Visible = ((bool)(resources.GetObject("labelCSVFile.Visible")));
 			// 
 			// textBoxCSVFile
 			// 
-			((System.Windows.Forms.Control)(this.textBoxCSVFile)).AccessibleDescription = resources.GetString("textBoxCSVFile.AccessibleDescription");
-			((System.Windows.Forms.Control)(this.textBoxCSVFile)).AccessibleName = resources.GetString("textBoxCSVFile.AccessibleName");
-			((System.Windows.Forms.Control)(this.textBoxCSVFile)).Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("textBoxCSVFile.Anchor")));
+			this.textBoxCSVFile.AccessibleDescription = resources.GetString("textBoxCSVFile.AccessibleDescription");
+			this.textBoxCSVFile.AccessibleName = resources.GetString("textBoxCSVFile.AccessibleName");
+			this.textBoxCSVFile.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("textBoxCSVFile.Anchor")));
 			this.textBoxCSVFile.AutoSize = ((bool)(resources.GetObject("textBoxCSVFile.AutoSize")));
-			((System.Windows.Forms.Control)(this.textBoxCSVFile)).BackgroundImage = ((System.Drawing.Image)(resources.GetObject("textBoxCSVFile.BackgroundImage")));
-			((System.Windows.Forms.Control)(this.textBoxCSVFile)).Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("textBoxCSVFile.Dock")));
-			((System.Windows.Forms.Control)(this.textBoxCSVFile)).Enabled = ((bool)(resources.GetObject("textBoxCSVFile.Enabled")));
-			((System.Windows.Forms.Control)(this.textBoxCSVFile)).Font = ((System.Drawing.Font)(resources.GetObject("textBoxCSVFile.Font")));
-			((System.Windows.Forms.Control)(this.textBoxCSVFile)).ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("textBoxCSVFile.ImeMode")));
-			((System.Windows.Forms.Control)(this.textBoxCSVFile)).Location = ((System.Drawing.Point)(resources.GetObject("textBoxCSVFile.Location")));
+			this.textBoxCSVFile.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("textBoxCSVFile.BackgroundImage")));
+			this.textBoxCSVFile.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("textBoxCSVFile.Dock")));
+			this.textBoxCSVFile.Enabled = ((bool)(resources.GetObject("textBoxCSVFile.Enabled")));
+			this.textBoxCSVFile.Font = ((System.Drawing.Font)(resources.GetObject("textBoxCSVFile.Font")));
+			this.textBoxCSVFile.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("textBoxCSVFile.ImeMode")));
+			this.textBoxCSVFile.Location = ((System.Drawing.Point)(resources.GetObject("textBoxCSVFile.Location")));
 			this.textBoxCSVFile.MaxLength = ((int)(resources.GetObject("textBoxCSVFile.MaxLength")));
 			this.textBoxCSVFile.Multiline = ((bool)(resources.GetObject("textBoxCSVFile.Multiline")));
-			((System.Windows.Forms.Control)(this.textBoxCSVFile)).Name = "textBoxCSVFile";
+			this.textBoxCSVFile.Name = "textBoxCSVFile";
 			this.textBoxCSVFile.PasswordChar = ((char)(resources.GetObject("textBoxCSVFile.PasswordChar")));
-			((System.Windows.Forms.Control)(this.textBoxCSVFile)).RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("textBoxCSVFile.RightToLeft")));
+			this.textBoxCSVFile.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("textBoxCSVFile.RightToLeft")));
 			this.textBoxCSVFile.ScrollBars = ((System.Windows.Forms.ScrollBars)(resources.GetObject("textBoxCSVFile.ScrollBars")));
-			((System.Windows.Forms.Control)(this.textBoxCSVFile)).Size = ((System.Drawing.Size)(resources.GetObject("textBoxCSVFile.Size")));
-			((System.Windows.Forms.Control)(this.textBoxCSVFile)).TabIndex = ((int)(resources.GetObject("textBoxCSVFile.TabIndex")));
-			((System.Windows.Forms.Control)(this.textBoxCSVFile)).Text = resources.GetString("textBoxCSVFile.Text");
+			this.textBoxCSVFile.Size = ((System.Drawing.Size)(resources.GetObject("textBoxCSVFile.Size")));
+			this.textBoxCSVFile.TabIndex = ((int)(resources.GetObject("textBoxCSVFile.TabIndex")));
+			this.textBoxCSVFile.Text = resources.GetString("textBoxCSVFile.Text");
 			this.textBoxCSVFile.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("textBoxCSVFile.TextAlign")));
-			((System.Windows.Forms.Control)(this.textBoxCSVFile)).Visible = ((bool)(resources.GetObject("textBoxCSVFile.Visible")));
+			this.textBoxCSVFile.Visible = ((bool)(resources.GetObject("textBoxCSVFile.Visible")));
 			this.textBoxCSVFile.WordWrap = ((bool)(resources.GetObject("textBoxCSVFile.WordWrap")));
 			this.textBoxCSVFile.TextChanged += new System.EventHandler(this.textBoxCSVFile_TextChanged);
 			// 
 			// buttonBrowseCSVFile
 			// 
-			((System.Windows.Forms.Control)(this.buttonBrowseCSVFile)).AccessibleDescription = resources.GetString("buttonBrowseCSVFile.AccessibleDescription");
-			((System.Windows.Forms.Control)(this.buttonBrowseCSVFile)).AccessibleName = resources.GetString("buttonBrowseCSVFile.AccessibleName");
-			((System.Windows.Forms.Control)(this.buttonBrowseCSVFile)).Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("buttonBrowseCSVFile.Anchor")));
-			((System.Windows.Forms.Control)(this.buttonBrowseCSVFile)).BackgroundImage = ((System.Drawing.Image)(resources.GetObject("buttonBrowseCSVFile.BackgroundImage")));
-			((System.Windows.Forms.Control)(this.buttonBrowseCSVFile)).Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("buttonBrowseCSVFile.Dock")));
-			((System.Windows.Forms.Control)(this.buttonBrowseCSVFile)).Enabled = ((bool)(resources.GetObject("buttonBrowseCSVFile.Enabled")));
-			((System.Windows.Forms.ButtonBase)(this.buttonBrowseCSVFile)).FlatStyle = ((System.Windows.Forms.FlatStyle)(resources.GetObject("buttonBrowseCSVFile.FlatStyle")));
-			((System.Windows.Forms.Control)(this.buttonBrowseCSVFile)).Font = ((System.Drawing.Font)(resources.GetObject("buttonBrowseCSVFile.Font")));
-			((System.Windows.Forms.ButtonBase)(this.buttonBrowseCSVFile)).Image = ((System.Drawing.Image)(resources.GetObject("buttonBrowseCSVFile.Image")));
-			((System.Windows.Forms.ButtonBase)(this.buttonBrowseCSVFile)).ImageAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("buttonBrowseCSVFile.ImageAlign")));
-			((System.Windows.Forms.ButtonBase)(this.buttonBrowseCSVFile)).ImageIndex = ((int)(resources.GetObject("buttonBrowseCSVFile.ImageIndex")));
-			((System.Windows.Forms.ButtonBase)(this.buttonBrowseCSVFile)).ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("buttonBrowseCSVFile.ImeMode")));
-			((System.Windows.Forms.Control)(this.buttonBrowseCSVFile)).Location = ((System.Drawing.Point)(resources.GetObject("buttonBrowseCSVFile.Location")));
-			((System.Windows.Forms.Control)(this.buttonBrowseCSVFile)).Name = "buttonBrowseCSVFile";
-			((System.Windows.Forms.Control)(this.buttonBrowseCSVFile)).RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("buttonBrowseCSVFile.RightToLeft")));
-			((System.Windows.Forms.Control)(this.buttonBrowseCSVFile)).Size = ((System.Drawing.Size)(resources.GetObject("buttonBrowseCSVFile.Size")));
-			((System.Windows.Forms.Control)(this.buttonBrowseCSVFile)).TabIndex = ((int)(resources.GetObject("buttonBrowseCSVFile.TabIndex")));
-			((System.Windows.Forms.Control)(this.buttonBrowseCSVFile)).Text = resources.GetString("buttonBrowseCSVFile.Text");
-			((System.Windows.Forms.ButtonBase)(this.buttonBrowseCSVFile)).TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("buttonBrowseCSVFile.TextAlign")));
-			((System.Windows.Forms.Control)(this.buttonBrowseCSVFile)).Visible = ((bool)(resources.GetObject("buttonBrowseCSVFile.Visible")));
+			this.buttonBrowseCSVFile.AccessibleDescription = resources.GetString("buttonBrowseCSVFile.AccessibleDescription");
+			this.buttonBrowseCSVFile.AccessibleName = resources.GetString("buttonBrowseCSVFile.AccessibleName");
+			this.buttonBrowseCSVFile.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("buttonBrowseCSVFile.Anchor")));
+			this.buttonBrowseCSVFile.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("buttonBrowseCSVFile.BackgroundImage")));
+			this.buttonBrowseCSVFile.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("buttonBrowseCSVFile.Dock")));
+			this.buttonBrowseCSVFile.Enabled = ((bool)(resources.GetObject("buttonBrowseCSVFile.Enabled")));
+			this.buttonBrowseCSVFile.FlatStyle = ((System.Windows.Forms.FlatStyle)(resources.GetObject("buttonBrowseCSVFile.FlatStyle")));
+			this.buttonBrowseCSVFile.Font = ((System.Drawing.Font)(resources.GetObject("buttonBrowseCSVFile.Font")));
+			this.buttonBrowseCSVFile.Image = ((System.Drawing.Image)(resources.GetObject("buttonBrowseCSVFile.Image")));
+			this.buttonBrowseCSVFile.ImageAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("buttonBrowseCSVFile.ImageAlign")));
+			this.buttonBrowseCSVFile.ImageIndex = ((int)(resources.GetObject("buttonBrowseCSVFile.ImageIndex")));
+			this.buttonBrowseCSVFile.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("buttonBrowseCSVFile.ImeMode")));
+			this.buttonBrowseCSVFile.Location = ((System.Drawing.Point)(resources.GetObject("buttonBrowseCSVFile.Location")));
+			this.buttonBrowseCSVFile.Name = "buttonBrowseCSVFile";
+			this.buttonBrowseCSVFile.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("buttonBrowseCSVFile.RightToLeft")));
+			this.buttonBrowseCSVFile.Size = ((System.Drawing.Size)(resources.GetObject("buttonBrowseCSVFile.Size")));
+			this.buttonBrowseCSVFile.TabIndex = ((int)(resources.GetObject("buttonBrowseCSVFile.TabIndex")));
+			this.buttonBrowseCSVFile.Text = resources.GetString("buttonBrowseCSVFile.Text");
+			this.buttonBrowseCSVFile.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("buttonBrowseCSVFile.TextAlign")));
+			this.buttonBrowseCSVFile.Visible = ((bool)(resources.GetObject("buttonBrowseCSVFile.Visible")));
 			this.buttonBrowseCSVFile.Click += new System.EventHandler(this.buttonBrowseCSVFile_Click);
 			// 
 			// buttonBrowseFailedObjectsFile
 			// 
-			((System.Windows.Forms.Control)(this.buttonBrowseFailedObjectsFile)).AccessibleDescription = resources.GetString("buttonBrowseFailedObjectsFile.AccessibleDescription");
-			((System.Windows.Forms.Control)(this.buttonBrowseFailedObjectsFile)).AccessibleName = resources.GetString("buttonBrowseFailedObjectsFile.AccessibleName");
-			((System.Windows.Forms.Control)(this.buttonBrowseFailedObjectsFile)).Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("buttonBrowseFailedObjectsFile.Anchor")));
-			((System.Windows.Forms.Control)(this.buttonBrowseFailedObjectsFile)).BackgroundImage = ((System.Drawing.Image)(resources.GetObject("buttonBrowseFailedObjectsFile.BackgroundImage")));
-			((System.Windows.Forms.Control)(this.buttonBrowseFailedObjectsFile)).Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("buttonBrowseFailedObjectsFile.Dock")));
-			((System.Windows.Forms.Control)(this.buttonBrowseFailedObjectsFile)).Enabled = ((bool)(resources.GetObject("buttonBrowseFailedObjectsFile.Enabled")));
-			((System.Windows.Forms.ButtonBase)(this.buttonBrowseFailedObjectsFile)).FlatStyle = ((System.Windows.Forms.FlatStyle)(resources.GetObject("buttonBrowseFailedObjectsFile.FlatStyle")));
-			((System.Windows.Forms.Control)(this.buttonBrowseFailedObjectsFile)).Font = ((System.Drawing.Font)(resources.GetObject("buttonBrowseFailedObjectsFile.Font")));
-			((System.Windows.Forms.ButtonBase)(this.buttonBrowseFailedObjectsFile)).Image = ((System.Drawing.Image)(resources.GetObject("buttonBrowseFailedObjectsFile.Image")));
-			((System.Windows.Forms.ButtonBase)(this.buttonBrowseFailedObjectsFile)).ImageAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("buttonBrowseFailedObjectsFile.ImageAlign")));
-			((System.Windows.Forms.ButtonBase)(this.buttonBrowseFailedObjectsFile)).ImageIndex = ((int)(resources.GetObject("buttonBrowseFailedObjectsFile.ImageIndex")));
-			((System.Windows.Forms.ButtonBase)(this.buttonBrowseFailedObjectsFile)).ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("buttonBrowseFailedObjectsFile.ImeMode")));
-			((System.Windows.Forms.Control)(this.buttonBrowseFailedObjectsFile)).Location = ((System.Drawing.Point)(resources.GetObject("buttonBrowseFailedObjectsFile.Location")));
-			((System.Windows.Forms.Control)(this.buttonBrowseFailedObjectsFile)).Name = "buttonBrowseFailedObjectsFile";
-			((System.Windows.Forms.Control)(this.buttonBrowseFailedObjectsFile)).RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("buttonBrowseFailedObjectsFile.RightToLeft")));
-			((System.Windows.Forms.Control)(this.buttonBrowseFailedObjectsFile)).Size = ((System.Drawing.Size)(resources.GetObject("buttonBrowseFailedObjectsFile.Size")));
-			((System.Windows.Forms.Control)(this.buttonBrowseFailedObjectsFile)).TabIndex = ((int)(resources.GetObject("buttonBrowseFailedObjectsFile.TabIndex")));
-			((System.Windows.Forms.Control)(this.buttonBrowseFailedObjectsFile)).Text = resources.GetString("buttonBrowseFailedObjectsFile.Text");
-			((System.Windows.Forms.ButtonBase)(this.buttonBrowseFailedObjectsFile)).TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("buttonBrowseFailedObjectsFile.TextAlign")));
-			((System.Windows.Forms.Control)(this.buttonBrowseFailedObjectsFile)).Visible = ((bool)(resources.GetObject("buttonBrowseFailedObjectsFile.Visible")));
+			this.buttonBrowseFailedObjectsFile.AccessibleDescription = resources.GetString("buttonBrowseFailedObjectsFile.AccessibleDescription");
+			this.buttonBrowseFailedObjectsFile.AccessibleName = resources.GetString("buttonBrowseFailedObjectsFile.AccessibleName");
+			this.buttonBrowseFailedObjectsFile.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("buttonBrowseFailedObjectsFile.Anchor")));
+			this.buttonBrowseFailedObjectsFile.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("buttonBrowseFailedObjectsFile.BackgroundImage")));
+			this.buttonBrowseFailedObjectsFile.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("buttonBrowseFailedObjectsFile.Dock")));
+			this.buttonBrowseFailedObjectsFile.Enabled = ((bool)(resources.GetObject("buttonBrowseFailedObjectsFile.Enabled")));
+			this.buttonBrowseFailedObjectsFile.FlatStyle = ((System.Windows.Forms.FlatStyle)(resources.GetObject("buttonBrowseFailedObjectsFile.FlatStyle")));
+			this.buttonBrowseFailedObjectsFile.Font = ((System.Drawing.Font)(resources.GetObject("buttonBrowseFailedObjectsFile.Font")));
+			this.buttonBrowseFailedObjectsFile.Image = ((System.Drawing.Image)(resources.GetObject("buttonBrowseFailedObjectsFile.Image")));
+			this.buttonBrowseFailedObjectsFile.ImageAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("buttonBrowseFailedObjectsFile.ImageAlign")));
+			this.buttonBrowseFailedObjectsFile.ImageIndex = ((int)(resources.GetObject("buttonBrowseFailedObjectsFile.ImageIndex")));
+			this.buttonBrowseFailedObjectsFile.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("buttonBrowseFailedObjectsFile.ImeMode")));
+			this.buttonBrowseFailedObjectsFile.Location = ((System.Drawing.Point)(resources.GetObject("buttonBrowseFailedObjectsFile.Location")));
+			this.buttonBrowseFailedObjectsFile.Name = "buttonBrowseFailedObjectsFile";
+			this.buttonBrowseFailedObjectsFile.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("buttonBrowseFailedObjectsFile.RightToLeft")));
+			this.buttonBrowseFailedObjectsFile.Size = ((System.Drawing.Size)(resources.GetObject("buttonBrowseFailedObjectsFile.Size")));
+			this.buttonBrowseFailedObjectsFile.TabIndex = ((int)(resources.GetObject("buttonBrowseFailedObjectsFile.TabIndex")));
+			this.buttonBrowseFailedObjectsFile.Text = resources.GetString("buttonBrowseFailedObjectsFile.Text");
+			this.buttonBrowseFailedObjectsFile.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("buttonBrowseFailedObjectsFile.TextAlign")));
+			this.buttonBrowseFailedObjectsFile.Visible = ((bool)(resources.GetObject("buttonBrowseFailedObjectsFile.Visible")));
 			this.buttonBrowseFailedObjectsFile.Click += new System.EventHandler(this.buttonBrowseFailedObjectsFile_Click);
 			// 
 			// textBoxFailedObjectsFile
 			// 
-			((System.Windows.Forms.Control)(this.textBoxFailedObjectsFile)).AccessibleDescription = resources.GetString("textBoxFailedObjectsFile.AccessibleDescription");
-			((System.Windows.Forms.Control)(this.textBoxFailedObjectsFile)).AccessibleName = resources.GetString("textBoxFailedObjectsFile.AccessibleName");
-			((System.Windows.Forms.Control)(this.textBoxFailedObjectsFile)).Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("textBoxFailedObjectsFile.Anchor")));
+			this.textBoxFailedObjectsFile.AccessibleDescription = resources.GetString("textBoxFailedObjectsFile.AccessibleDescription");
+			this.textBoxFailedObjectsFile.AccessibleName = resources.GetString("textBoxFailedObjectsFile.AccessibleName");
+			this.textBoxFailedObjectsFile.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("textBoxFailedObjectsFile.Anchor")));
 			this.textBoxFailedObjectsFile.AutoSize = ((bool)(resources.GetObject("textBoxFailedObjectsFile.AutoSize")));
-			((System.Windows.Forms.Control)(this.textBoxFailedObjectsFile)).BackgroundImage = ((System.Drawing.Image)(resources.GetObject("textBoxFailedObjectsFile.BackgroundImage")));
-			((System.Windows.Forms.Control)(this.textBoxFailedObjectsFile)).Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("textBoxFailedObjectsFile.Dock")));
-			((System.Windows.Forms.Control)(this.textBoxFailedObjectsFile)).Enabled = ((bool)(resources.GetObject("textBoxFailedObjectsFile.Enabled")));
-			((System.Windows.Forms.Control)(this.textBoxFailedObjectsFile)).Font = ((System.Drawing.Font)(resources.GetObject("textBoxFailedObjectsFile.Font")));
-			((System.Windows.Forms.Control)(this.textBoxFailedObjectsFile)).ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("textBoxFailedObjectsFile.ImeMode")));
-			((System.Windows.Forms.Control)(this.textBoxFailedObjectsFile)).Location = ((System.Drawing.Point)(resources.GetObject("textBoxFailedObjectsFile.Location")));
+			this.textBoxFailedObjectsFile.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("textBoxFailedObjectsFile.BackgroundImage")));
+			this.textBoxFailedObjectsFile.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("textBoxFailedObjectsFile.Dock")));
+			this.textBoxFailedObjectsFile.Enabled = ((bool)(resources.GetObject("textBoxFailedObjectsFile.Enabled")));
+			this.textBoxFailedObjectsFile.Font = ((System.Drawing.Font)(resources.GetObject("textBoxFailedObjectsFile.Font")));
+			this.textBoxFailedObjectsFile.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("textBoxFailedObjectsFile.ImeMode")));
+			this.textBoxFailedObjectsFile.Location = ((System.Drawing.Point)(resources.GetObject("textBoxFailedObjectsFile.Location")));
 			this.textBoxFailedObjectsFile.MaxLength = ((int)(resources.GetObject("textBoxFailedObjectsFile.MaxLength")));
 			this.textBoxFailedObjectsFile.Multiline = ((bool)(resources.GetObject("textBoxFailedObjectsFile.Multiline")));
-			((System.Windows.Forms.Control)(this.textBoxFailedObjectsFile)).Name = "textBoxFailedObjectsFile";
+			this.textBoxFailedObjectsFile.Name = "textBoxFailedObjectsFile";
 			this.textBoxFailedObjectsFile.PasswordChar = ((char)(resources.GetObject("textBoxFailedObjectsFile.PasswordChar")));
-			((System.Windows.Forms.Control)(this.textBoxFailedObjectsFile)).RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("textBoxFailedObjectsFile.RightToLeft")));
+			this.textBoxFailedObjectsFile.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("textBoxFailedObjectsFile.RightToLeft")));
 			this.textBoxFailedObjectsFile.ScrollBars = ((System.Windows.Forms.ScrollBars)(resources.GetObject("textBoxFailedObjectsFile.ScrollBars")));
-			((System.Windows.Forms.Control)(this.textBoxFailedObjectsFile)).Size = ((System.Drawing.Size)(resources.GetObject("textBoxFailedObjectsFile.Size")));
-			((System.Windows.Forms.Control)(this.textBoxFailedObjectsFile)).TabIndex = ((int)(resources.GetObject("textBoxFailedObjectsFile.TabIndex")));
-			((System.Windows.Forms.Control)(this.textBoxFailedObjectsFile)).Text = resources.GetString("textBoxFailedObjectsFile.Text");
+			this.textBoxFailedObjectsFile.Size = ((System.Drawing.Size)(resources.GetObject("textBoxFailedObjectsFile.Size")));
+			this.textBoxFailedObjectsFile.TabIndex = ((int)(resources.GetObject("textBoxFailedObjectsFile.TabIndex")));
+			this.textBoxFailedObjectsFile.Text = resources.GetString("textBoxFailedObjectsFile.Text");
 			this.textBoxFailedObjectsFile.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("textBoxFailedObjectsFile.TextAlign")));
-			((System.Windows.Forms.Control)(this.textBoxFailedObjectsFile)).Visible = ((bool)(resources.GetObject("textBoxFailedObjectsFile.Visible")));
+			this.textBoxFailedObjectsFile.Visible = ((bool)(resources.GetObject("textBoxFailedObjectsFile.Visible")));
 			this.textBoxFailedObjectsFile.WordWrap = ((bool)(resources.GetObject("textBoxFailedObjectsFile.WordWrap")));
 			this.textBoxFailedObjectsFile.TextChanged += new System.EventHandler(this.textBoxFailedObjectsFile_TextChanged);
 			// 
 			// labelFailedObjectsFile
 			// 
-			((System.Windows.Forms.Control)(this.labelFailedObjectsFile)).AccessibleDescription = resources.GetString("labelFailedObjectsFile.AccessibleDescription");
-			((System.Windows.Forms.Control)(this.labelFailedObjectsFile)).AccessibleName = resources.GetString("labelFailedObjectsFile.AccessibleName");
-			((System.Windows.Forms.Control)(this.labelFailedObjectsFile)).Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("labelFailedObjectsFile.Anchor")));
+			this.labelFailedObjectsFile.AccessibleDescription = resources.GetString("labelFailedObjectsFile.AccessibleDescription");
+			this.labelFailedObjectsFile.AccessibleName = resources.GetString("labelFailedObjectsFile.AccessibleName");
+			this.labelFailedObjectsFile.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("labelFailedObjectsFile.Anchor")));
 			this.labelFailedObjectsFile.AutoSize = ((bool)(resources.GetObject("labelFailedObjectsFile.AutoSize")));
-			((System.Windows.Forms.Control)(this.labelFailedObjectsFile)).Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("labelFailedObjectsFile.Dock")));
-			((System.Windows.Forms.Control)(this.labelFailedObjectsFile)).Enabled = ((bool)(resources.GetObject("labelFailedObjectsFile.Enabled")));
-			((System.Windows.Forms.Control)(this.labelFailedObjectsFile)).Font = ((System.Drawing.Font)(resources.GetObject("labelFailedObjectsFile.Font")));
+			this.labelFailedObjectsFile.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("labelFailedObjectsFile.Dock")));
+			this.labelFailedObjectsFile.Enabled = ((bool)(resources.GetObject("labelFailedObjectsFile.Enabled")));
+			this.labelFailedObjectsFile.Font = ((System.Drawing.Font)(resources.GetObject("labelFailedObjectsFile.Font")));
 			this.labelFailedObjectsFile.Image = ((System.Drawing.Image)(resources.GetObject("labelFailedObjectsFile.Image")));
 			this.labelFailedObjectsFile.ImageAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("labelFailedObjectsFile.ImageAlign")));
 			this.labelFailedObjectsFile.ImageIndex = ((int)(resources.GetObject("labelFailedObjectsFile.ImageIndex")));
 			this.labelFailedObjectsFile.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("labelFailedObjectsFile.ImeMode")));
-			((System.Windows.Forms.Control)(this.labelFailedObjectsFile)).Location = ((System.Drawing.Point)(resources.GetObject("labelFailedObjectsFile.Location")));
-			((System.Windows.Forms.Control)(this.labelFailedObjectsFile)).Name = "labelFailedObjectsFile";
-			((System.Windows.Forms.Control)(this.labelFailedObjectsFile)).RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("labelFailedObjectsFile.RightToLeft")));
-			((System.Windows.Forms.Control)(this.labelFailedObjectsFile)).Size = ((System.Drawing.Size)(resources.GetObject("labelFailedObjectsFile.Size")));
-			((System.Windows.Forms.Control)(this.labelFailedObjectsFile)).TabIndex = ((int)(resources.GetObject("labelFailedObjectsFile.TabIndex")));
-			((System.Windows.Forms.Control)(this.labelFailedObjectsFile)).Text = resources.GetString("labelFailedObjectsFile.Text");
+			this.labelFailedObjectsFile.Location = ((System.Drawing.Point)(resources.GetObject("labelFailedObjectsFile.Location")));
+			this.labelFailedObjectsFile.Name = "labelFailedObjectsFile";
+			this.labelFailedObjectsFile.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("labelFailedObjectsFile.RightToLeft")));
+			this.labelFailedObjectsFile.Size = ((System.Drawing.Size)(resources.GetObject("labelFailedObjectsFile.Size")));
+			this.labelFailedObjectsFile.TabIndex = ((int)(resources.GetObject("labelFailedObjectsFile.TabIndex")));
+			this.labelFailedObjectsFile.Text = resources.GetString("labelFailedObjectsFile.Text");
 			this.labelFailedObjectsFile.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("labelFailedObjectsFile.TextAlign")));
-			((System.Windows.Forms.Control)(this.labelFailedObjectsFile)).Visible = ((bool)(resources.GetObject("labelFailedObjectsFile.Visible")));
+			this.labelFailedObjectsFile.Visible = ((bool)(resources.GetObject("labelFailedObjectsFile.Visible")));
 			// 
 			// labelQuestion2
 			// 
-			((System.Windows.Forms.Control)(this.labelQuestion2)).AccessibleDescription = resources.GetString("labelQuestion2.AccessibleDescription");
-			((System.Windows.Forms.Control)(this.labelQuestion2)).AccessibleName = resources.GetString("labelQuestion2.AccessibleName");
-			((System.Windows.Forms.Control)(this.labelQuestion2)).Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("labelQuestion2.Anchor")));
+			this.labelQuestion2.AccessibleDescription = resources.GetString("labelQuestion2.AccessibleDescription");
+			this.labelQuestion2.AccessibleName = resources.GetString("labelQuestion2.AccessibleName");
+			this.labelQuestion2.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("labelQuestion2.Anchor")));
 			this.labelQuestion2.AutoSize = ((bool)(resources.GetObject("labelQuestion2.AutoSize")));
-			((System.Windows.Forms.Control)(this.labelQuestion2)).Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("labelQuestion2.Dock")));
-			((System.Windows.Forms.Control)(this.labelQuestion2)).Enabled = ((bool)(resources.GetObject("labelQuestion2.Enabled")));
-			((System.Windows.Forms.Control)(this.labelQuestion2)).Font = ((System.Drawing.Font)(resources.GetObject("labelQuestion2.Font")));
+			this.labelQuestion2.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("labelQuestion2.Dock")));
+			this.labelQuestion2.Enabled = ((bool)(resources.GetObject("labelQuestion2.Enabled")));
+			this.labelQuestion2.Font = ((System.Drawing.Font)(resources.GetObject("labelQuestion2.Font")));
 			this.labelQuestion2.Image = ((System.Drawing.Image)(resources.GetObject("labelQuestion2.Image")));
 			this.labelQuestion2.ImageAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("labelQuestion2.ImageAlign")));
 			this.labelQuestion2.ImageIndex = ((int)(resources.GetObject("labelQuestion2.ImageIndex")));
 			this.labelQuestion2.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("labelQuestion2.ImeMode")));
-			((System.Windows.Forms.Control)(this.labelQuestion2)).Location = ((System.Drawing.Point)(resources.GetObject("labelQuestion2.Location")));
-			((System.Windows.Forms.Control)(this.labelQuestion2)).Name = "labelQuestion2";
-			((System.Windows.Forms.Control)(this.labelQuestion2)).RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("labelQuestion2.RightToLeft")));
-			((System.Windows.Forms.Control)(this.labelQuestion2)).Size = ((System.Drawing.Size)(resources.GetObject("labelQuestion2.Size")));
-			((System.Windows.Forms.Control)(this.labelQuestion2)).TabIndex = ((int)(resources.GetObject("labelQuestion2.TabIndex")));
-			((System.Windows.Forms.Control)(this.labelQuestion2)).Text = resources.GetString("labelQuestion2.Text");
+			this.labelQuestion2.Location = ((System.Drawing.Point)(resources.GetObject("labelQuestion2.Location")));
+			this.labelQuestion2.Name = "labelQuestion2";
+			this.labelQuestion2.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("labelQuestion2.RightToLeft")));
+			this.labelQuestion2.Size = ((System.Drawing.Size)(resources.GetObject("labelQuestion2.Size")));
+			this.labelQuestion2.TabIndex = ((int)(resources.GetObject("labelQuestion2.TabIndex")));
+			this.labelQuestion2.Text = resources.GetString("labelQuestion2.Text");
 			this.labelQuestion2.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("labelQuestion2.TextAlign")));
-			((System.Windows.Forms.Control)(this.labelQuestion2)).Visible = ((bool)(resources.GetObject("labelQuestion2.Visible")));
+			this.labelQuestion2.Visible = ((bool)(resources.GetObject("labelQuestion2.Visible")));
 			// 
 			// openFileDialog
 			// 
@@ -317,25 +317,25 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			// 
 			// labelStatus
 			// 
-			((System.Windows.Forms.Control)(this.labelStatus)).AccessibleDescription = resources.GetString("labelStatus.AccessibleDescription");
-			((System.Windows.Forms.Control)(this.labelStatus)).AccessibleName = resources.GetString("labelStatus.AccessibleName");
-			((System.Windows.Forms.Control)(this.labelStatus)).Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("labelStatus.Anchor")));
+			this.labelStatus.AccessibleDescription = resources.GetString("labelStatus.AccessibleDescription");
+			this.labelStatus.AccessibleName = resources.GetString("labelStatus.AccessibleName");
+			this.labelStatus.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("labelStatus.Anchor")));
 			this.labelStatus.AutoSize = ((bool)(resources.GetObject("labelStatus.AutoSize")));
-			((System.Windows.Forms.Control)(this.labelStatus)).Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("labelStatus.Dock")));
-			((System.Windows.Forms.Control)(this.labelStatus)).Enabled = ((bool)(resources.GetObject("labelStatus.Enabled")));
-			((System.Windows.Forms.Control)(this.labelStatus)).Font = ((System.Drawing.Font)(resources.GetObject("labelStatus.Font")));
+			this.labelStatus.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("labelStatus.Dock")));
+			this.labelStatus.Enabled = ((bool)(resources.GetObject("labelStatus.Enabled")));
+			this.labelStatus.Font = ((System.Drawing.Font)(resources.GetObject("labelStatus.Font")));
 			this.labelStatus.Image = ((System.Drawing.Image)(resources.GetObject("labelStatus.Image")));
 			this.labelStatus.ImageAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("labelStatus.ImageAlign")));
 			this.labelStatus.ImageIndex = ((int)(resources.GetObject("labelStatus.ImageIndex")));
 			this.labelStatus.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("labelStatus.ImeMode")));
-			((System.Windows.Forms.Control)(this.labelStatus)).Location = ((System.Drawing.Point)(resources.GetObject("labelStatus.Location")));
-			((System.Windows.Forms.Control)(this.labelStatus)).Name = "labelStatus";
-			((System.Windows.Forms.Control)(this.labelStatus)).RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("labelStatus.RightToLeft")));
-			((System.Windows.Forms.Control)(this.labelStatus)).Size = ((System.Drawing.Size)(resources.GetObject("labelStatus.Size")));
-			((System.Windows.Forms.Control)(this.labelStatus)).TabIndex = ((int)(resources.GetObject("labelStatus.TabIndex")));
-			((System.Windows.Forms.Control)(this.labelStatus)).Text = resources.GetString("labelStatus.Text");
+			this.labelStatus.Location = ((System.Drawing.Point)(resources.GetObject("labelStatus.Location")));
+			this.labelStatus.Name = "labelStatus";
+			this.labelStatus.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("labelStatus.RightToLeft")));
+			this.labelStatus.Size = ((System.Drawing.Size)(resources.GetObject("labelStatus.Size")));
+			this.labelStatus.TabIndex = ((int)(resources.GetObject("labelStatus.TabIndex")));
+			this.labelStatus.Text = resources.GetString("labelStatus.Text");
 			this.labelStatus.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("labelStatus.TextAlign")));
-			((System.Windows.Forms.Control)(this.labelStatus)).Visible = ((bool)(resources.GetObject("labelStatus.Visible")));
+			this.labelStatus.Visible = ((bool)(resources.GetObject("labelStatus.Visible")));
 			// 
 			// $this
 			// 
