@@ -82,7 +82,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
 
         int i = 0;
         foreach (DataRow dr in ds.Tables[0].Rows) {
-          MyList ml = new MyList((string)UtilityMethods.GetDBValue(dr["DisplayName"]), ((object)UtilityMethods.GetDBValue(dr["ObjectId"])).ToString());
+          MyList ml = new MyList((string)UtilityMethods.GetDBValue(dr["DisplayName"]), UtilityMethods.GetDBValue(dr["ObjectId"]).ToString());
           returnValue[i] = ml;
           i++;
         }
@@ -116,7 +116,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
 
         int i = 0;
         foreach (DataRow dr in ds.Tables[0].Rows) {
-          MyList ml = new MyList((string)UtilityMethods.GetDBValue(dr["DisplayName"]), ((object)UtilityMethods.GetDBValue(dr["ObjectId"])).ToString());
+          MyList ml = new MyList((string)UtilityMethods.GetDBValue(dr["DisplayName"]), UtilityMethods.GetDBValue(dr["ObjectId"]).ToString());
           returnValue[i] = ml;
           i++;
         }
@@ -383,7 +383,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
               Helper.NewOutParameter(ref alParms, parameters, parameter.ParameterName);
             }
           }
-          Helper.NewParameter(ref alParms, parameters, "@AuditAlias", (string)null);
+          Helper.NewParameter(ref alParms, parameters, "@AuditAlias", null);
           Helper.NewParameter(ref alParms, parameters, "@AuditComponent", UtilityMethods.ApplicationName);
           Helper.NewParameter(ref alParms, parameters, "@MailboxId", mailboxObjectId.ToString());
           Helper.NewParameter(ref alParms, parameters, "@MailboxStoreObjectId", mailboxStoreObjectId);
@@ -461,7 +461,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
             Helper.NewOutParameter(ref alParms, parameters, parameter.ParameterName);
           }
         }
-        Helper.NewParameter(ref alParms, parameters, "@AuditAlias", (string)null);
+        Helper.NewParameter(ref alParms, parameters, "@AuditAlias", null);
         Helper.NewParameter(ref alParms, parameters, "@AuditComponent", UtilityMethods.ApplicationName);
         Helper.NewParameter(ref alParms, parameters, "@ReserveTime", reserveTime);
 

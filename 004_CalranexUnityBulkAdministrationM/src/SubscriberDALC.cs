@@ -59,10 +59,10 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 			try
 			{
 				//Builds the parameter string
-				sqlParams = (SqlParameter[])SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
+				sqlParams = SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
 				if (sqlParams == null)
 				{
-					sqlParams = (SqlParameter[])SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
+					sqlParams = SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
 					SqlHelperParameterCache.CacheParameterSet(this.connectionString, procedureName, sqlParams);
 				}
 
@@ -193,7 +193,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
                     (subscriberEnt.MediaSwitchDisplayName != UtilityMethods.NOVALUESTRING)
                    )
                 {
-                    subscriberEnt.MediaSwitchObjectId = (Guid)DBQuery.AdHocQuery("SELECT ObjectId FROM vw_MediaSwitch WHERE DisplayName = '" + subscriberEnt.MediaSwitchDisplayName.Replace("'", "''") + "'", "ObjectId", (object)new Guid(UtilityMethods.ZERO_GUID_STRING));
+                    subscriberEnt.MediaSwitchObjectId = (Guid)DBQuery.AdHocQuery("SELECT ObjectId FROM vw_MediaSwitch WHERE DisplayName = '" + subscriberEnt.MediaSwitchDisplayName.Replace("'", "''") + "'", "ObjectId", new Guid(UtilityMethods.ZERO_GUID_STRING));
                     if (subscriberEnt.MediaSwitchObjectId == new Guid(UtilityMethods.ZERO_GUID_STRING))
                     {
                         subscriberEnt.FailureReason += "MediaSwitchDisplayName (" + subscriberEnt.MediaSwitchDisplayName + ") could not be found.|";
@@ -325,10 +325,10 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 			try
 			{
 				//Builds the parameter string
-				sqlParams = (SqlParameter[])SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
+				sqlParams = SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
 				if (sqlParams == null)
 				{
-					sqlParams = (SqlParameter[])SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
+					sqlParams = SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
 					SqlHelperParameterCache.CacheParameterSet(this.connectionString, procedureName, sqlParams);
 				}
 
@@ -440,7 +440,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
                     (subscriberEnt.MediaSwitchDisplayName != UtilityMethods.NOVALUESTRING)
                    )
                 {
-                    subscriberEnt.MediaSwitchObjectId = (Guid)DBQuery.AdHocQuery("SELECT ObjectId FROM vw_MediaSwitch WHERE DisplayName = '" + subscriberEnt.MediaSwitchDisplayName.Replace("'", "''") + "'", "ObjectId", (object)new Guid(UtilityMethods.ZERO_GUID_STRING));
+                    subscriberEnt.MediaSwitchObjectId = (Guid)DBQuery.AdHocQuery("SELECT ObjectId FROM vw_MediaSwitch WHERE DisplayName = '" + subscriberEnt.MediaSwitchDisplayName.Replace("'", "''") + "'", "ObjectId", new Guid(UtilityMethods.ZERO_GUID_STRING));
                     if (subscriberEnt.MediaSwitchObjectId == new Guid(UtilityMethods.ZERO_GUID_STRING))
                     {
                         subscriberEnt.FailureReason += "MediaSwitchDisplayName (" + subscriberEnt.MediaSwitchDisplayName + ") could not be found.|";
@@ -590,10 +590,10 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 
                 if (options.ForceDeletion || DBQuery.GetMessageCount(subscriberMailboxId, subscriberEnt.userEntity.MailboxStoreObjectId, connection) == 0)
                 {
-                    sqlParams = (SqlParameter[])SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
+                    sqlParams = SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
                     if (sqlParams == null)
                     {
-                        sqlParams = (SqlParameter[])SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
+                        sqlParams = SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
                         SqlHelperParameterCache.CacheParameterSet(this.connectionString, procedureName, sqlParams);
                     }
 
@@ -904,14 +904,14 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 			{
 				callHandlerObjectId = (Guid)DBQuery.AdHocQuery("SELECT CallHandlerObjectId " +
 					"from vw_Subscriber WHERE ObjectId = '" + newSubscriberObjectId.ToString() + "'",
-					"CallHandlerObjectId", (object)new Guid(UtilityMethods.ZERO_GUID_STRING)
+					"CallHandlerObjectId", new Guid(UtilityMethods.ZERO_GUID_STRING)
 				);
 
 				//Builds the parameter string
-				sqlParams = (SqlParameter[])SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
+				sqlParams = SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
 				if (sqlParams == null)
 				{
-					sqlParams = (SqlParameter[])SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
+					sqlParams = SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
 					SqlHelperParameterCache.CacheParameterSet(this.connectionString, procedureName, sqlParams);
 				}
 
@@ -995,14 +995,14 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 			{
 				objectId = (Guid)DBQuery.AdHocQuery("SELECT ObjectId " +
 					"from vw_NotificationMWI WHERE SubscriberObjectId = '" + newSubscriberObjectId.ToString() + "'",
-					"ObjectId", (object)new Guid(UtilityMethods.ZERO_GUID_STRING)
+					"ObjectId", new Guid(UtilityMethods.ZERO_GUID_STRING)
 				);
 
 				//Builds the parameter string
-				sqlParams = (SqlParameter[])SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
+				sqlParams = SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
 				if (sqlParams == null)
 				{
-					sqlParams = (SqlParameter[])SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
+					sqlParams = SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
 					SqlHelperParameterCache.CacheParameterSet(this.connectionString, procedureName, sqlParams);
 				}
 
@@ -1081,14 +1081,14 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 			{
 				objectId = (Guid)DBQuery.AdHocQuery("SELECT CallHandlerObjectId " +
 					"from vw_Subscriber WHERE ObjectId = '" + newSubscriberObjectId.ToString() + "'",
-					"CallHandlerObjectId", (object)new Guid(UtilityMethods.ZERO_GUID_STRING)
+					"CallHandlerObjectId", new Guid(UtilityMethods.ZERO_GUID_STRING)
 				);
 
 				//Builds the parameter string
-				sqlParams = (SqlParameter[])SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
+				sqlParams = SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
 				if (sqlParams == null)
 				{
-					sqlParams = (SqlParameter[])SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
+					sqlParams = SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
 					SqlHelperParameterCache.CacheParameterSet(this.connectionString, procedureName, sqlParams);
 				}
 
@@ -1219,17 +1219,17 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 				objectId = (Guid)DBQuery.AdHocQuery("SELECT ObjectId " +
 					"from vw_NotificationDevice WHERE SubscriberObjectId = '" + newSubscriberObjectId.ToString() + "'" +
 					" AND DeviceName = '" + deviceName + "'",
-					"ObjectId", (object)new Guid(UtilityMethods.ZERO_GUID_STRING)
+					"ObjectId", new Guid(UtilityMethods.ZERO_GUID_STRING)
 				);
 
 				//only Create, if object exists (some users might have devices deleted by SA, but fax message will still create this device. - should we worry about that?)
 				if(objectId != new Guid(UtilityMethods.ZERO_GUID_STRING))
 				{
 					//Builds the parameter string
-					sqlParams = (SqlParameter[])SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
+					sqlParams = SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
 					if (sqlParams == null)
 					{
-						sqlParams = (SqlParameter[])SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
+						sqlParams = SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
 						SqlHelperParameterCache.CacheParameterSet(this.connectionString, procedureName, sqlParams);
 					}
 
@@ -1322,17 +1322,17 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 				objectId = (Guid)DBQuery.AdHocQuery("SELECT ObjectId " +
 					"from vw_NotificationDevice WHERE SubscriberObjectId = '" + newSubscriberObjectId.ToString() + "'" +
 					" AND DeviceName = '" + deviceName + "'",
-					"ObjectId", (object)new Guid(UtilityMethods.ZERO_GUID_STRING)
+					"ObjectId", new Guid(UtilityMethods.ZERO_GUID_STRING)
 				);
 
 				//only Create, if object exists (some users might have devices deleted by SA, but fax message will still create this device. - should we worry about that?)
 				if(objectId != new Guid(UtilityMethods.ZERO_GUID_STRING))
 				{
 					//Builds the parameter string
-					sqlParams = (SqlParameter[])SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
+					sqlParams = SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
 					if (sqlParams == null)
 					{
-						sqlParams = (SqlParameter[])SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
+						sqlParams = SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
 						SqlHelperParameterCache.CacheParameterSet(this.connectionString, procedureName, sqlParams);
 					}
 
@@ -1424,17 +1424,17 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 				objectId = (Guid)DBQuery.AdHocQuery("SELECT ObjectId " +
 					"from vw_NotificationDevice WHERE SubscriberObjectId = '" + newSubscriberObjectId.ToString() + "'" +
 					" AND DeviceName = '" + deviceName + "'",
-					"ObjectId", (object)new Guid(UtilityMethods.ZERO_GUID_STRING)
+					"ObjectId", new Guid(UtilityMethods.ZERO_GUID_STRING)
 				);
 
 				//only Create, if object exists (some users might have devices deleted by SA, but fax message will still create this device. - should we worry about that?)
 				if(objectId != new Guid(UtilityMethods.ZERO_GUID_STRING))
 				{
 					//Builds the parameter string
-					sqlParams = (SqlParameter[])SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
+					sqlParams = SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
 					if (sqlParams == null)
 					{
-						sqlParams = (SqlParameter[])SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
+						sqlParams = SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
 						SqlHelperParameterCache.CacheParameterSet(this.connectionString, procedureName, sqlParams);
 					}
 
@@ -1526,10 +1526,10 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 			try
 			{
 				//Builds the parameter string
-				sqlParams = (SqlParameter[])SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
+				sqlParams = SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
 				if (sqlParams == null)
 				{
-					sqlParams = (SqlParameter[])SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
+					sqlParams = SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
 					SqlHelperParameterCache.CacheParameterSet(this.connectionString, procedureName, sqlParams);
 				}
 
@@ -1711,10 +1711,10 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 			try
 			{
 				//Builds the parameter string
-				sqlParams = (SqlParameter[])SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
+				sqlParams = SqlHelperParameterCache.GetCachedParameterSet(this.connectionString, procedureName);
 				if (sqlParams == null)
 				{
-					sqlParams = (SqlParameter[])SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
+					sqlParams = SqlHelperParameterCache.GetSpParameterSet(this.connectionString, procedureName);
 					SqlHelperParameterCache.CacheParameterSet(this.connectionString, procedureName, sqlParams);
 				}
 
@@ -1818,7 +1818,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
                               "WHERE vw_MailboxMap.UserObjectId = '" + newSubscriberObjectId + "' " +
                               "AND vw_MailboxStoreMap.MailboxStoreType = '" + MailboxStoreType_Imap + "'";
 
-                    imapObjectId = (Guid)DBQuery.AdHocQuery(adQuery, "MailboxStoreObjectId", (object)new Guid(UtilityMethods.ZERO_GUID_STRING));
+                    imapObjectId = (Guid)DBQuery.AdHocQuery(adQuery, "MailboxStoreObjectId", new Guid(UtilityMethods.ZERO_GUID_STRING));
                 }
                 //Get the object id for this display name
                 else if (imapDisplayName.Length > 0)
@@ -1832,7 +1832,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 									 "WHERE vw_MailboxMap.UserObjectId = '" + newSubscriberObjectId + "' " +
 									 "AND vw_MailboxStoreMap.MailboxStoreType = '" + MailboxStoreType_Imap + "'";
 
-					imapObjectId = (Guid)DBQuery.AdHocQuery(adQuery, "MailboxStoreObjectId", (object)new Guid(UtilityMethods.ZERO_GUID_STRING));
+					imapObjectId = (Guid)DBQuery.AdHocQuery(adQuery, "MailboxStoreObjectId", new Guid(UtilityMethods.ZERO_GUID_STRING));
                 }
 
                 //Only do something if we found or removed a remote server
@@ -1907,7 +1907,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 									  "WHERE vw_MailboxMap.UserObjectId = '" + newSubscriberObjectId + "' " +
 									  "AND vw_MailboxStoreMap.MailboxStoreType = '" + MailboxStoreType_WebDav + "'";
 
-					webdavObjectId = (Guid)DBQuery.AdHocQuery(adQuery, "MailboxStoreObjectId", (object)new Guid(UtilityMethods.ZERO_GUID_STRING));
+					webdavObjectId = (Guid)DBQuery.AdHocQuery(adQuery, "MailboxStoreObjectId", new Guid(UtilityMethods.ZERO_GUID_STRING));
 				}
 				//Get the object id for this display name
 				else if (webdavDisplayName.Length > 0)
@@ -1921,7 +1921,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 									 "WHERE vw_MailboxMap.UserObjectId = '" + newSubscriberObjectId + "' " +
 									 "AND vw_MailboxStoreMap.MailboxStoreType = '" + MailboxStoreType_WebDav + "'";
 
-					webdavObjectId = (Guid)DBQuery.AdHocQuery(adQuery, "MailboxStoreObjectId", (object)new Guid(UtilityMethods.ZERO_GUID_STRING));
+					webdavObjectId = (Guid)DBQuery.AdHocQuery(adQuery, "MailboxStoreObjectId", new Guid(UtilityMethods.ZERO_GUID_STRING));
 				}
 
                 //Only do something if we found or removed a remote server
@@ -1948,7 +1948,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 									"WHERE UserObjectId = '" + newSubscriberObjectId + "' " +
 									"AND MailboxStoreObjectId = '" + oldMailboxStoreObjectId + "'";
 
-								webdavUrl = (string)DBQuery.AdHocQuery(adQuery, "WebdavUrl", (object)"");
+								webdavUrl = (string)DBQuery.AdHocQuery(adQuery, "WebdavUrl", "");
 							}
 
 

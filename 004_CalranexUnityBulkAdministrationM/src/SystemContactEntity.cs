@@ -51,12 +51,12 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
 		private string displayName = UtilityMethods.NOVALUESTRING;
 		private string firstName = UtilityMethods.NOVALUESTRING;
 		private string lastName = UtilityMethods.NOVALUESTRING;
-		private int listInDirectory = (int)0;
+		private int listInDirectory = 0;
 		private string locationDisplayName = UtilityMethods.NOVALUESTRING;
 		private Guid locationObjectId = (Guid)SqlGuid.Parse("00000000-0000-0000-0000-000000000000");
 		private string remoteMailAddress = UtilityMethods.NOVALUESTRING;
-		private int transferRings = (int)4;
-		private int transferType = (int)0;
+		private int transferRings = 4;
+		private int transferType = 0;
 		private string voiceName = UtilityMethods.NOVALUESTRING;
 
 		private string extension_Alt1 = UtilityMethods.NOVALUESTRING;
@@ -187,12 +187,12 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
 			dtmfAccessId = UtilityMethods.NOVALUESTRING;
 			firstName = UtilityMethods.NOVALUESTRING;
 			lastName = UtilityMethods.NOVALUESTRING;
-			listInDirectory = (int)0;
+			listInDirectory = 0;
 			locationDisplayName = UtilityMethods.NOVALUESTRING;
 			locationObjectId = (Guid)SqlGuid.Parse("00000000-0000-0000-0000-000000000000");
 			remoteMailAddress = UtilityMethods.NOVALUESTRING;
-			transferRings = (int)4;
-			transferType = (int)0;
+			transferRings = 4;
+			transferType = 0;
 			voiceName = UtilityMethods.NOVALUESTRING;
 
 			extension_Alt1 = UtilityMethods.NOVALUESTRING;
@@ -548,8 +548,8 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
 		public int ListInDirectory {
 			get { return listInDirectory; }
 			set { 
-				if (value == (int)UtilityMethods.BADCSVVALUE) failureReason += "The value for column ListInDirectory is invalid|";
-				else if (DataValidation.isValid("tbl_Contact", "ListInDirectory", (long)value))
+				if (value == UtilityMethods.BADCSVVALUE) failureReason += "The value for column ListInDirectory is invalid|";
+				else if (DataValidation.isValid("tbl_Contact", "ListInDirectory", value))
 					listInDirectory = value;
 				else
 					failureReason += "'" + value + "' is invalid for column ListInDirectory|"; 
@@ -604,8 +604,8 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
 		public int TransferRings {
 			get { return transferRings; }
 			set { 
-				if (value == (int)UtilityMethods.BADCSVVALUE) failureReason += "The value for column TransferRings is invalid|";
-				else if (DataValidation.isValid("tbl_Contact", "TransferRings", (long)value))
+				if (value == UtilityMethods.BADCSVVALUE) failureReason += "The value for column TransferRings is invalid|";
+				else if (DataValidation.isValid("tbl_Contact", "TransferRings", value))
 					transferRings = value;
 				else
 					failureReason += "'" + value + "' is invalid for column TransferRings|"; 
@@ -620,8 +620,8 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
 		public int TransferType {
 			get { return transferType; }
 			set { 
-				if (value == (int)UtilityMethods.BADCSVVALUE) failureReason += "The value for column TransferType is invalid|";
-				else if (DataValidation.isValid("tbl_Contact", "TransferType", (long)value))
+				if (value == UtilityMethods.BADCSVVALUE) failureReason += "The value for column TransferType is invalid|";
+				else if (DataValidation.isValid("tbl_Contact", "TransferType", value))
 					transferType = value;
 				else
 					failureReason += "'" + value + "' is invalid for column TransferType|"; 

@@ -50,10 +50,10 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 			try
 			{
 				//retrieve command parameters which are pre-cached every time application is started
-				commandParameters = (SqlParameter[])SqlHelperParameterCache.GetCachedParameterSet(connectionString, prodName);
+				commandParameters = SqlHelperParameterCache.GetCachedParameterSet(connectionString, prodName);
 				if (commandParameters == null)
 				{
-					commandParameters = (SqlParameter[])SqlHelperParameterCache.GetSpParameterSet(connectionString, prodName);
+					commandParameters = SqlHelperParameterCache.GetSpParameterSet(connectionString, prodName);
 					SqlHelperParameterCache.CacheParameterSet(connectionString, prodName, commandParameters);
 				}
 
@@ -171,10 +171,10 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 			try
 			{
 				//retrieve command parameters which are pre-cached every time application is started
-				commandParameters = (SqlParameter[])SqlHelperParameterCache.GetCachedParameterSet(connectionString, prodName);
+				commandParameters = SqlHelperParameterCache.GetCachedParameterSet(connectionString, prodName);
 				if (commandParameters == null)
 				{
-					commandParameters = (SqlParameter[])SqlHelperParameterCache.GetSpParameterSet(connectionString, prodName);
+					commandParameters = SqlHelperParameterCache.GetSpParameterSet(connectionString, prodName);
 					SqlHelperParameterCache.CacheParameterSet(connectionString, prodName, commandParameters);
 				}
 
@@ -296,10 +296,10 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 				if (!DBQuery.IsSubscriber(userEnt.ObjectId, sqlConn)) //if this is not a subscriber then attempt the delete
 				{
 					//retrieve command parameters which are pre-cached every time application is started
-					commandParameters = (SqlParameter[])SqlHelperParameterCache.GetCachedParameterSet(connectionString, prodName);
+					commandParameters = SqlHelperParameterCache.GetCachedParameterSet(connectionString, prodName);
 					if (commandParameters == null)
 					{
-						commandParameters = (SqlParameter[])SqlHelperParameterCache.GetSpParameterSet(connectionString, prodName);
+						commandParameters = SqlHelperParameterCache.GetSpParameterSet(connectionString, prodName);
 						SqlHelperParameterCache.CacheParameterSet(connectionString, prodName, commandParameters);
 					}
 

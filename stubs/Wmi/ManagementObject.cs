@@ -14,7 +14,7 @@ namespace System.Management
 {
 	public class ManagementObject : IDisposable
 	{
-		private long freeSpace;
+		private ulong freeSpace;
 
 		public ManagementObject(string path)
 		{
@@ -33,7 +33,7 @@ namespace System.Management
 					folder = (string)key.GetValue("Output Path", ".");
 			if (statvfs(Path.GetFullPath(folder), buffer) != 0)
 				throw new IOException("statvfs failed: " + Marshal.GetLastWin32Error());
-			freeSpace = (long)(buffer[4] * buffer[1]);
+			freeSpace = buffer[4] * buffer[1];
 		}
 
 		// The query holds nothing open here.
@@ -47,7 +47,7 @@ namespace System.Management
 			{
 				if (propertyName.ToLower() != "freespace")
 					throw new ArgumentException("Not found: " + propertyName);
-				return (ulong)freeSpace;
+				return freeSpace;
 			}
 		}
 	}
