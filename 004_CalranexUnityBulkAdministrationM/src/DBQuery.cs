@@ -19,7 +19,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
       DataSet ds = null;
       SqlConnection conn = null;
 
-      Guid returnValue = (Guid)SqlGuid.Parse("00000000-0000-0000-0000-000000000000");
+      Guid returnValue = (Guid)SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING);
 
       conn = Helper.OpenConnection();
 
@@ -235,7 +235,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
         "SELECT ObjectId FROM vw_Cos WHERE DisplayName = @DisplayName", new SqlParameter("@DisplayName", CosDisplayName ?? ""));
       if (returnValue == null) {
         Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + methodName);
-        return (Guid)SqlGuid.Parse("00000000-0000-0000-0000-000000000000");
+        return (Guid)SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING);
       }
       Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + methodName);
 
@@ -279,7 +279,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
         "SELECT ObjectId FROM vw_LocationVMS WHERE DisplayName = @DisplayName", new SqlParameter("@DisplayName", LocationDisplayName ?? ""));
       if (returnValue == null) {
         Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + methodName);
-        return (Guid)SqlGuid.Parse("00000000-0000-0000-0000-000000000000");
+        return (Guid)SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING);
       }
       Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + methodName);
 
@@ -293,7 +293,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
         "SELECT MailboxStoreObjectId FROM vw_Mailbox WHERE MailboxId = @MailboxId", new SqlParameter("@MailboxId", MailboxId ?? ""));
       if (returnValue == null) {
         Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + methodName);
-        return (Guid)SqlGuid.Parse("00000000-0000-0000-0000-000000000000");
+        return (Guid)SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING);
       }
       Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + methodName);
 
@@ -308,7 +308,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
 
       if (returnValue == null) {
         Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + methodName);
-        return (Guid)SqlGuid.Parse("00000000-0000-0000-0000-000000000000");
+        return (Guid)SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING);
       }
       Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + methodName);
 
@@ -323,7 +323,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
 
       if (returnValue == null) {
         Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + methodName);
-        return (Guid)SqlGuid.Parse("00000000-0000-0000-0000-000000000000");
+        return (Guid)SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING);
       }
       Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + methodName);
 
@@ -351,7 +351,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
         "SELECT MailboxId FROM vw_UserMailboxMap WHERE UserObjectId = '" + userObjectId + "' AND MailboxStoreType = 0");
       if (returnValue == null) {
         Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + methodName);
-        return (Guid)SqlGuid.Parse("00000000-0000-0000-0000-000000000000");
+        return (Guid)SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING);
       }
       Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + methodName);
 
@@ -413,7 +413,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
             "SELECT ObjectId FROM vw_PhoneNumber WHERE phonetype = " + phoneType + " AND (owner_userobjectid = '" + objectId + "' or owner_contactobjectid = '" + objectId + "')");
       if (returnValue == null) {
         Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + methodName);
-        return (Guid)SqlGuid.Parse("00000000-0000-0000-0000-000000000000");
+        return (Guid)SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING);
       }
       Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + methodName);
 
@@ -427,7 +427,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
             "SELECT ObjectId FROM vw_DtmfAccessId WHERE IdIndex = " + idIndex + " AND (Parent_SubscriberObjectId = '" + objectId + "' or Parent_ContactObjectId = '" + objectId + "')");
       if (returnValue == null) {
         Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + methodName);
-        return (Guid)SqlGuid.Parse("00000000-0000-0000-0000-000000000000");
+        return (Guid)SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING);
       }
       Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + methodName);
 

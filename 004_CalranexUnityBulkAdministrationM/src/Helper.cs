@@ -167,7 +167,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 
 		public static void NewParameter(ref ArrayList parameters, SqlParameter[] dummyParameters, string parameterName, Guid value)
 		{
-			if (value != (Guid)SqlGuid.Parse("00000000-0000-0000-0000-000000000000"))
+			if (value != (Guid)SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING))
 			{
 				int paramIndex = FindParameterByName(parameterName, dummyParameters);
 				SqlParameter parameter = dummyParameters[paramIndex];

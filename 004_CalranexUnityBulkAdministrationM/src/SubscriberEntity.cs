@@ -185,7 +185,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 			forcedAuthorizationCode = UtilityMethods.NOVALUESTRING;
 			listInDirectory = UtilityMethods.NULLVALUE;
 			mediaSwitchDisplayName = UtilityMethods.NOVALUESTRING;
-			mediaSwitchObjectId = SqlGuid.Parse("00000000-0000-0000-0000-000000000000").Value;
+			mediaSwitchObjectId = SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING).Value;
 			phoneNumber_HomePhone = UtilityMethods.NOVALUESTRING;
 			active_HomePhone = UtilityMethods.NULLVALUE;
 			displayName_HomePhone = UtilityMethods.NOVALUESTRING;

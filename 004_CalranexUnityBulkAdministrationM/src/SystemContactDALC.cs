@@ -53,7 +53,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 		
 			SqlConnection	connection	= null;
 			SqlParameter[]	parms		= null;
-			Guid			objectId	= (Guid)System.Data.SqlTypes.SqlGuid.Parse("00000000-0000-0000-0000-000000000000");
+			Guid			objectId	= (Guid)System.Data.SqlTypes.SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING);
 			
 			string	storedProcedure	= "csp_ContactCreate";
 			
@@ -95,7 +95,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 				Helper.NewParameter(ref alParms, parms, "@LastName", systemContactEnt.LastName);
 				Helper.NewParameter(ref alParms, parms, "@ListInDirectory", systemContactEnt.ListInDirectory);
 				
-				if (systemContactEnt.LocationObjectId == (Guid)System.Data.SqlTypes.SqlGuid.Parse("00000000-0000-0000-0000-000000000000"))
+				if (systemContactEnt.LocationObjectId == (Guid)System.Data.SqlTypes.SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING))
 				{
 					if (systemContactEnt.LocationDisplayName != null)
 					{
@@ -104,7 +104,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 							if (systemContactEnt.LocationDisplayName != UtilityMethods.NOVALUESTRING)
 							{
 								systemContactEnt.LocationObjectId = DBQuery.GetLocationObjectId(systemContactEnt.LocationDisplayName, connection);
-								if (systemContactEnt.LocationObjectId == (Guid)System.Data.SqlTypes.SqlGuid.Parse("00000000-0000-0000-0000-000000000000"))
+								if (systemContactEnt.LocationObjectId == (Guid)System.Data.SqlTypes.SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING))
 								{
 									systemContactEnt.FailureReason += "LocationDisplayName (" + systemContactEnt.LocationDisplayName + ") could not be found.|";
 								}
@@ -178,7 +178,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 			
 			SqlConnection	connection	= null;
 			SqlParameter[]	parms		= null;
-			Guid			objectId	= (Guid)System.Data.SqlTypes.SqlGuid.Parse("00000000-0000-0000-0000-000000000000");
+			Guid			objectId	= (Guid)System.Data.SqlTypes.SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING);
 			
 			string	storedProcedure	= "csp_ContactModify";
 			
@@ -219,14 +219,14 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 				Helper.NewParameter(ref alParms, parms, "@LastName", systemContactEnt.LastName);
 				Helper.NewParameter(ref alParms, parms, "@ListInDirectory", systemContactEnt.ListInDirectory);
 				
-				if(systemContactEnt.LocationObjectId == (Guid)System.Data.SqlTypes.SqlGuid.Parse("00000000-0000-0000-0000-000000000000"))
+				if(systemContactEnt.LocationObjectId == (Guid)System.Data.SqlTypes.SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING))
 				{
 					if ((systemContactEnt.LocationDisplayName != null) && (systemContactEnt.LocationDisplayName.Length > 0) ) 
 					{
 						if (systemContactEnt.LocationDisplayName != UtilityMethods.NOVALUESTRING) 
 						{
 							systemContactEnt.LocationObjectId = DBQuery.GetLocationObjectId(systemContactEnt.LocationDisplayName, connection);
-							if (systemContactEnt.LocationObjectId == (Guid)System.Data.SqlTypes.SqlGuid.Parse("00000000-0000-0000-0000-000000000000"))
+							if (systemContactEnt.LocationObjectId == (Guid)System.Data.SqlTypes.SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING))
 							{
 								systemContactEnt.FailureReason += "LocationDisplayName (" + systemContactEnt.LocationDisplayName + ") could not be found.|";
 							}
@@ -531,14 +531,14 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 										
 						if(phoneNumber.ToLower() == UtilityMethods.CSVNULL)
 						{
-							if(phoneNumberObjectId != (Guid)System.Data.SqlTypes.SqlGuid.Parse("00000000-0000-0000-0000-000000000000"))
+							if(phoneNumberObjectId != (Guid)System.Data.SqlTypes.SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING))
 							{
 								curSuccess = DBSprocs.DeletePhoneNumber(systemContactEnt, phoneNumberObjectId, columnName, connection);
 							}
 						}
 						else
 						{
-							if(phoneNumberObjectId == (Guid)System.Data.SqlTypes.SqlGuid.Parse("00000000-0000-0000-0000-000000000000"))
+							if(phoneNumberObjectId == (Guid)System.Data.SqlTypes.SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING))
 							{
 								curSuccess = DBSprocs.CreatePhoneNumber(systemContactEnt, systemContactObjectId, DBSprocs.OwnerTypes.Contact, phoneNumber, phoneType, columnName, connection);
 							}

@@ -43,7 +43,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
 		//
 		// ======================================================
 		// ======================================================
-		private Guid objectId = (Guid)SqlGuid.Parse("00000000-0000-0000-0000-000000000000");
+		private Guid objectId = (Guid)SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING);
 		private string alias = UtilityMethods.NOVALUESTRING;
 		private string altFirstName = UtilityMethods.NOVALUESTRING;
 		private string altLastName = UtilityMethods.NOVALUESTRING;
@@ -53,7 +53,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
 		private string lastName = UtilityMethods.NOVALUESTRING;
 		private int listInDirectory = 0;
 		private string locationDisplayName = UtilityMethods.NOVALUESTRING;
-		private Guid locationObjectId = (Guid)SqlGuid.Parse("00000000-0000-0000-0000-000000000000");
+		private Guid locationObjectId = (Guid)SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING);
 		private string remoteMailAddress = UtilityMethods.NOVALUESTRING;
 		private int transferRings = 4;
 		private int transferType = 0;
@@ -99,7 +99,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
 
 			systemContactDALC = new SystemContactDALC();
 
-			ObjectId = UtilityMethods.ConvertStringToGuid( XmlHelper.GetAttributeValue( systemContactNode, "objectid"), "00000000-0000-0000-0000-000000000000" );
+			ObjectId = UtilityMethods.ConvertStringToGuid( XmlHelper.GetAttributeValue( systemContactNode, "objectid"), UtilityMethods.ZERO_GUID_STRING );
 
 			Alias = XmlHelper.GetAttributeValue( systemContactNode, "alias" );
 
@@ -121,7 +121,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
 
 			LocationDisplayName = XmlHelper.HasAttribute( systemContactNode, "locationdisplayname" ) ? XmlHelper.GetAttributeValue( systemContactNode, "locationdisplayname" ) : UtilityMethods.NOVALUESTRING;
 
-			LocationObjectId = UtilityMethods.ConvertStringToGuid( XmlHelper.GetAttributeValue( systemContactNode, "locationobjectid"), "00000000-0000-0000-0000-000000000000" );
+			LocationObjectId = UtilityMethods.ConvertStringToGuid( XmlHelper.GetAttributeValue( systemContactNode, "locationobjectid"), UtilityMethods.ZERO_GUID_STRING );
 
 			RemoteMailAddress = XmlHelper.GetAttributeValue( systemContactNode, "remotemailaddress" );
 
@@ -165,7 +165,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
 
 			systemContactDALC = new SystemContactDALC();
 
-			ObjectId = UtilityMethods.ConvertStringToGuid( XmlHelper.GetAttributeValue( systemContactNode, "objectid"), "00000000-0000-0000-0000-000000000000" );
+			ObjectId = UtilityMethods.ConvertStringToGuid( XmlHelper.GetAttributeValue( systemContactNode, "objectid"), UtilityMethods.ZERO_GUID_STRING );
 
 			Alias = XmlHelper.GetAttributeValue( systemContactNode, "alias" );
 
@@ -178,7 +178,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
 		// - - - - - - - - - - - - - - - - - - -
 
 		public void ReInit() {
-			objectId = (Guid)SqlGuid.Parse("00000000-0000-0000-0000-000000000000");
+			objectId = (Guid)SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING);
 			alias = UtilityMethods.NOVALUESTRING;
 			altFirstName = UtilityMethods.NOVALUESTRING;
 			altLastName = UtilityMethods.NOVALUESTRING;
@@ -189,7 +189,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer {
 			lastName = UtilityMethods.NOVALUESTRING;
 			listInDirectory = 0;
 			locationDisplayName = UtilityMethods.NOVALUESTRING;
-			locationObjectId = (Guid)SqlGuid.Parse("00000000-0000-0000-0000-000000000000");
+			locationObjectId = (Guid)SqlGuid.Parse(UtilityMethods.ZERO_GUID_STRING);
 			remoteMailAddress = UtilityMethods.NOVALUESTRING;
 			transferRings = 4;
 			transferType = 0;

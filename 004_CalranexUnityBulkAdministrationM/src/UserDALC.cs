@@ -96,7 +96,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 				//Changed 9/11/03 for v 1.2.0 release to include setting location via location displayname
 				//  if there is a displayname but no objectid then we retrieve the objectid from the displayname
 				//  location needs to be created ahead of time
-				if (userEnt.LocationObjectId == new Guid("00000000-0000-0000-0000-000000000000") && userEnt.LocationDisplayName.Length > 0)//if we have no LocationObjectId but do have a LocationDisplayName then look up the location objectid
+				if (userEnt.LocationObjectId == new Guid(UtilityMethods.ZERO_GUID_STRING) && userEnt.LocationDisplayName.Length > 0)//if we have no LocationObjectId but do have a LocationDisplayName then look up the location objectid
 					userEnt.LocationObjectId = DBQuery.GetLocationObjectId(userEnt.LocationDisplayName, sqlConn);
 				Helper.NewParameter(ref sqlParameter, commandParameters, "@LocationObjectId", userEnt.LocationObjectId);
 
@@ -218,7 +218,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 				//Changed 9/11/03 for v 1.2.0 release to include setting location via location displayname
 				//  if there is a displayname but no objectid then we retrieve the objectid from the displayname
 				//  location needs to be created ahead of time
-				if (userEnt.LocationObjectId == new Guid("00000000-0000-0000-0000-000000000000") && userEnt.LocationDisplayName.Length > 0)//if we have no LocationObjectId but do have a LocationDisplayName then look up the location objectid
+				if (userEnt.LocationObjectId == new Guid(UtilityMethods.ZERO_GUID_STRING) && userEnt.LocationDisplayName.Length > 0)//if we have no LocationObjectId but do have a LocationDisplayName then look up the location objectid
 					userEnt.LocationObjectId = DBQuery.GetLocationObjectId(userEnt.LocationDisplayName, sqlConn);
 				Helper.NewParameter(ref sqlParameter, commandParameters, "@LocationObjectId", userEnt.LocationObjectId);
 

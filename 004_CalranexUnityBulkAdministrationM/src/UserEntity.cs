@@ -19,10 +19,10 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 
 		private DataValidation dv = DataValidation.GetDataValidation();
 		private UserDALC userDALC = new UserDALC();
-		private Guid objectId = SqlGuid.Parse( "00000000-0000-0000-0000-000000000000" ).Value;
+		private Guid objectId = SqlGuid.Parse( UtilityMethods.ZERO_GUID_STRING ).Value;
 		private string alias = null;
 		private string templateAlias = null;
-		private Guid templateObjectId = SqlGuid.Parse( "00000000-0000-0000-0000-000000000000" ).Value;
+		private Guid templateObjectId = SqlGuid.Parse( UtilityMethods.ZERO_GUID_STRING ).Value;
 		private string address = UtilityMethods.NOVALUESTRING;
 		private string altFirstName = UtilityMethods.NOVALUESTRING;
 		private string altLastName = UtilityMethods.NOVALUESTRING;
@@ -30,7 +30,7 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 		private string building = UtilityMethods.NOVALUESTRING;
 		private string city = UtilityMethods.NOVALUESTRING;
 		private string cosDisplayName = UtilityMethods.NOVALUESTRING;
-		private Guid cosObjectId = SqlGuid.Parse( "00000000-0000-0000-0000-000000000000" ).Value;
+		private Guid cosObjectId = SqlGuid.Parse( UtilityMethods.ZERO_GUID_STRING ).Value;
 		private string country = UtilityMethods.NOVALUESTRING;
 		private string department = UtilityMethods.NOVALUESTRING;
 		private string directoryId = UtilityMethods.NOVALUESTRING;
@@ -43,10 +43,10 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 		private long language = UtilityMethods.NULLVALUE;
 		private string lastName = UtilityMethods.NOVALUESTRING;
 		private string locationDisplayName = UtilityMethods.NOVALUESTRING;
-		private Guid locationObjectId = SqlGuid.Parse( "00000000-0000-0000-0000-000000000000" ).Value;
+		private Guid locationObjectId = SqlGuid.Parse( UtilityMethods.ZERO_GUID_STRING ).Value;
 		private string mailboxId = UtilityMethods.NOVALUESTRING;
 		private string mailboxStoreAlias = UtilityMethods.NOVALUESTRING;
-		private Guid mailboxStoreObjectId = SqlGuid.Parse( "00000000-0000-0000-0000-000000000000" ).Value;
+		private Guid mailboxStoreObjectId = SqlGuid.Parse( UtilityMethods.ZERO_GUID_STRING ).Value;
 		private string manager = UtilityMethods.NOVALUESTRING;
 		private string postalCode = UtilityMethods.NOVALUESTRING;
 		private string state = UtilityMethods.NOVALUESTRING;
@@ -117,17 +117,17 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 
 		public void ReInit()
 		{
-			objectId = SqlGuid.Parse( "00000000-0000-0000-0000-000000000000" ).Value;
+			objectId = SqlGuid.Parse( UtilityMethods.ZERO_GUID_STRING ).Value;
 			alias = null;
 			templateAlias = null;
-			templateObjectId = SqlGuid.Parse( "00000000-0000-0000-0000-000000000000" ).Value;
+			templateObjectId = SqlGuid.Parse( UtilityMethods.ZERO_GUID_STRING ).Value;
 			address = null;
 			altFirstName = UtilityMethods.NOVALUESTRING;
 			altLastName = UtilityMethods.NOVALUESTRING;
 			billingId = UtilityMethods.NOVALUESTRING;
 			building = UtilityMethods.NOVALUESTRING;
 			city = UtilityMethods.NOVALUESTRING;
-			cosObjectId = SqlGuid.Parse( "00000000-0000-0000-0000-000000000000" ).Value;
+			cosObjectId = SqlGuid.Parse( UtilityMethods.ZERO_GUID_STRING ).Value;
 			country = UtilityMethods.NOVALUESTRING;
 			department = UtilityMethods.NOVALUESTRING;
 			directoryId = UtilityMethods.NOVALUESTRING;
@@ -139,9 +139,9 @@ namespace Calranex.Unity.BulkAdministrationManager.DataLayer
 			initials = UtilityMethods.NOVALUESTRING;
 			language = 0;
 			lastName = UtilityMethods.NOVALUESTRING;
-			locationObjectId = SqlGuid.Parse( "00000000-0000-0000-0000-000000000000" ).Value;
+			locationObjectId = SqlGuid.Parse( UtilityMethods.ZERO_GUID_STRING ).Value;
 			mailboxId = null;
-			mailboxStoreObjectId = SqlGuid.Parse( "00000000-0000-0000-0000-000000000000" ).Value;
+			mailboxStoreObjectId = SqlGuid.Parse( UtilityMethods.ZERO_GUID_STRING ).Value;
 			manager = UtilityMethods.NOVALUESTRING;
 			postalCode = UtilityMethods.NOVALUESTRING;
 			state = UtilityMethods.NOVALUESTRING;

@@ -286,7 +286,7 @@ namespace Calranex.Unity.BulkAdministrationManager.UtilityLibrary
 
         public static bool IsGuidNull(Guid Value)
         {
-            return (Value == (Guid)SqlGuid.Parse("00000000-0000-0000-0000-000000000000"));
+            return (Value == (Guid)SqlGuid.Parse(ZERO_GUID_STRING));
         }
 
         /// <summary>
