@@ -516,7 +516,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 		{
 			// Each test overwrites the result, and the radio group lets only one button be
 			// checked. If none were checked, Create would be returned. Update maps to
-			// actionType.Modify.
+			// actionType.Update.
 			actionType action = actionType.Create;
 			
 			if (radioButtonOperation_Create.Checked) 
@@ -547,7 +547,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 		/// </summary>
 		public objectType GetObject()
 		{
-			// Same pattern as GetOperation, with User as the fallback; the SystemContacts button
+			// Same pattern as GetOperation, with Users as the fallback; the SystemContacts button
 			// maps to objectType.SystemContacts.
 			objectType dbObject = objectType.Users;
 

@@ -50,7 +50,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 		/// </summary>
 		private BamOptions bamOptions;
 		/// <summary>
-		/// Starts as unknown, so the first ShowStep always differs from it and clears both boxes.
+		/// Starts as NoAction, so the first ShowStep always differs from it and clears both boxes.
 		/// After that it holds the action seen on the last show.
 		/// </summary>
 		private actionType previousAction = actionType.NoAction;
@@ -715,7 +715,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 				}
 				if (fileInfoInput != null && fileInfoInput.Exists)
 				{
-					bool bNotFinished = true;;
+					bool bNotFinished = true;
 					// Repeats until the file is free or the user picks Cancel. Each Retry tests
 					// the lock again.
 					do     // loop checking to see if the input file exists and is not locked
@@ -842,7 +842,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			// has already set the result to false.
 			if (fileInfoFailed != null)
 			{
-				bool bNotFinished = true;;
+				bool bNotFinished = true;
 				do     // loop checking to see if the failed objects file is not locked
 				{
 					if (strFailedFileName.Length > 0 && UtilityMethods.IsFileInuse(strFailedFileName))

@@ -687,7 +687,7 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			hideControls();
 			labelStarting.Visible = true;
 			textBoxStarting.Visible = true;
-			labelEnding.Visible = true; ;
+			labelEnding.Visible = true;
 			textBoxEnding.Visible = true;
 
 			Trace.WriteLineIf(generalTraceSwitch.TraceVerbose, " Exiting: " + traceParams);

@@ -393,8 +393,8 @@ namespace Calranex.Unity.BulkAdministrationManager.Wizard
 			Trace.WriteLineIf(WizardStep4.generalTraceSwitch.TraceVerbose, " Exiting: " + strWho);
 		}
 
-		delegate void IntDelegate(int num);
-		delegate void IntStateDelegate(int num, out int state);
+		delegate void IntDelegate(int value);
+		delegate void IntStateDelegate(int value, out int state);
 		delegate void StringDelegate(string str);
 
 		private void DoneProcessing(IAsyncResult result)

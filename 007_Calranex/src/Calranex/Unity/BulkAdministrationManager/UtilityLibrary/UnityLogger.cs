@@ -84,20 +84,20 @@ namespace Calranex.Unity.BulkAdministrationManager.UtilityLibrary
         /// Writes the category followed by the object.
         /// </summary>
         /// <param name="o"></param>
-        /// <param name="s"></param>
-		public override void Write(object o, string s)
+        /// <param name="category"></param>
+		public override void Write(object o, string category)
         {
-            Write(UtilityMethods.Quote(s + ": " + o));
+            Write(UtilityMethods.Quote(category + ": " + o));
         }
 
         /// <summary>
-        /// Writes the category (the second string) followed by the message (the first).
+        /// Writes the category followed by the message.
         /// </summary>
-        /// <param name="s1"></param>
-        /// <param name="s2"></param>
-		public override void Write(string s1, string s2)
+        /// <param name="message"></param>
+        /// <param name="category"></param>
+		public override void Write(string message, string category)
         {
-            Write(s2 + ": " + s1);
+            Write(category + ": " + message);
         }
 
         /**

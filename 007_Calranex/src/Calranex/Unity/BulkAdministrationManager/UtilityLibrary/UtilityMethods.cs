@@ -469,7 +469,7 @@ namespace Calranex.Unity.BulkAdministrationManager.UtilityLibrary
         /// <returns></returns>
         public static Boolean IsNumeric(Object Expression)
         {
-            bool boolean;
+            bool isNum;
 
             double tmpnumber;
 
@@ -477,12 +477,12 @@ namespace Calranex.Unity.BulkAdministrationManager.UtilityLibrary
             // NumberStyles.Any with invariant formatting also accepts thousands separators,
             // exponents, parentheses and surrounding spaces: "1,234.5", "(12)" and " 1e3 " are
             // numeric, "12abc" is not.
-            boolean = double.TryParse(Convert.ToString(Expression),
+            isNum = double.TryParse(Convert.ToString(Expression),
                 System.Globalization.NumberStyles.Any,
                 System.Globalization.NumberFormatInfo.InvariantInfo,
                 out tmpnumber);
 
-            return boolean;
+            return isNum;
         }
 
         private static TraceSwitch generalTraceSwitch = UnityLoggerSettings.applicationTraceSwitch;
